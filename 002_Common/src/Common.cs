@@ -17,7 +17,7 @@ namespace Common
 {
     public class Global
     {
-        private static string appName = "RalnoDex";
+        private static string appName = "TORDALORPrinter";
         private static Object lockObj = new Object();
 
         public static void Write2Log(string msg, bool bExt = false)

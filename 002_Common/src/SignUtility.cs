@@ -16,6 +16,8 @@ using Newtonsoft.Json.Converters;
 using System.Security.Cryptography.X509Certificates;
 using SignLib;
 using PrinterPlusPlusSDK;
+using PelsaDex;
+using System.Security.Cryptography;
 
 namespace Common
 {
@@ -52,6 +54,7 @@ namespace Common
         static bool bByDemand, bEmptyPin;
         static string sCertList;
         static Configure config;
+        static string sIniPath = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\TORDALORPrinter.ini";
         static bool bNotary;
         static string sNotary;
         static string sNotaryURL;
@@ -254,7 +257,7 @@ namespace Common
 
         private static void LoadSettings()
         {
-            config = new Configure(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\SPSPrinter.ini");
+            config = new Configure(sIniPath);
             bHeb = config._Language == (int)Language.Hebrew;
             sLeft = config._Left.ToString();
             sTop = config._Top.ToString();
@@ -1153,7 +1156,11 @@ namespace Common
 
         public static bool DigitallySignPDFFileOnPoint(string unsignedDocument, string signedDocument, double x, double y, string nPage, int nOffset = 1)
         {
+            // DocForm signs with the PIN that SignDirect already took, so the user is not asked twice.
+            string sGivenPin = sPIN;
             LoadSettings();
+            if (!string.IsNullOrEmpty(sGivenPin))
+                sPIN = sGivenPin;
             if (nSignType == (int)SignType.ImageOnly)
             {
                 return SignImageOnly(unsignedDocument, signedDocument, x, y, nPage, nOffset);
@@ -2133,7 +2140,7 @@ namespace Common
             {
                 System.Net.ServicePointManager.Expect100Continue = true;
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
-                var client = new RestSharp.RestClient("https://data.gov.il/api/3/action/datastore_search");
+                var client = new RestSharp.RestClient(new Configure(sIniPath)._NotaryServer);
                 if (client == null)
                 {
                     IO.Log("client = null");

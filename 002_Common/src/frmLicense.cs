@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Reflection;
 using System.Windows.Forms;
 using System.IO;
@@ -13,7 +13,7 @@ namespace Common
         /// </summary>
         private bool bHeb = true;
         private LicenseUtility tmpLicense;
-        private string prodName = "SPSPrinter";
+        private string prodName = "TORDALORPrinter";
         private System.ComponentModel.IContainer components;
 
         [System.Runtime.InteropServices.DllImport("user32", EntryPoint = "SetForegroundWindow")]
@@ -438,6 +438,7 @@ namespace Common
         {
             string sLicenseKey = GetCurrentLicenseKey();
             frmDetails fr = new frmDetails();
+            fr.sLicenseKey = sLicenseKey;
             // The details form inherits this dialog's language direction and is shown modally with
             // this dialog as owner.
             if (bHeb==true)

@@ -54,7 +54,7 @@ namespace Common
             // constructor.
             if (config._NotaryProps != "")
             {
-                sProps = CryptUtility.Decrypt(config._NotaryProps, "tordalor").Split('|');
+                sProps = CryptUtility.Decrypt(config._NotaryProps, "<crypt-key>").Split('|');
 
                 // A decrypted value with fewer than five fields is treated as no card, so the
                 // dialog opens as new and editable.
@@ -116,7 +116,7 @@ namespace Common
             // Field order must match the indices LoadSettings reads: address, language set,
             // Hebrew, foreign, Arabic.
             string sProps = txtNotary.Text + "|" + chrLang + "|" + txtHebrew.Text + "|" + txtInter.Text + "|" + txtArab.Text;
-            config._NotaryProps = CryptUtility.Encrypt(sProps, "tordalor");
+            config._NotaryProps = CryptUtility.Encrypt(sProps, "<crypt-key>");
             return true;
         }
         private void frmNotary_Load(object sender, EventArgs e)

@@ -21,6 +21,7 @@ namespace PelsaDex
         private bool bHeb = true;
         private int m_nDays;
         private Configure config;
+        private List<SignCertificate> connectList = new List<SignCertificate>();
         /// <summary>
         /// Dialog that collects a certificate name and a card PIN; callers read Cert, Pass, Save
         /// and Days after it closes. The certificate passed here selects no list item, and OK
@@ -87,6 +88,27 @@ namespace PelsaDex
             get { return m_bSave; }
         }
 
+        /// <summary>
+        /// The serial number and the notary flag of the certificate chosen in the list; an empty
+        /// serial number when the chosen name is not in the list.
+        /// </summary>
+        public string SN
+        {
+            get
+            {
+                SignCertificate c = connectList.Find(x => x.Name == m_sCert);
+                return c == null ? "" : c.SN;
+            }
+        }
+        public bool Notary
+        {
+            get
+            {
+                SignCertificate c = connectList.Find(x => x.Name == m_sCert);
+                return c != null && c.Notary == "1";
+            }
+        }
+
         private void PinForm_Load(object sender, EventArgs e)
         {
             cmbCertificate.Items.Clear();
@@ -98,7 +120,7 @@ namespace PelsaDex
             string sList = config._CertList;
             string sDefault = config._Certificate;
             string sSN = config._SerialNumber;
-            List<SignCertificate> connectList = new List<SignCertificate>();
+            connectList = new List<SignCertificate>();
             // _CertList is '|'-separated. Empty pieces, such as one after a trailing '|', are
             // skipped, and a certificate whose Name is already listed is not added again.
             foreach (string item in sList.Split('|'))

@@ -7,7 +7,6 @@ namespace ConfigSPSPrinter
     using System.IO;
     using System.Linq;
     using System.Windows.Forms;
-    using SPSPrinterSetupCustomAction;
 
     /// <summary>
     /// Class ConfigForm

@@ -4,11 +4,14 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 using System.Drawing.Printing;
+using Common;
 
 namespace ConfigSPSPrinter
 {
     public partial class ConfigForm : Form
     {
+        static string sVenName = "TORDALOR";
+        static string sIniPath = Application.StartupPath + "\\" + sVenName + "Printer.ini";
         Common.Configure config = new Common.Configure(sIniPath);
         bool bHeb;
         int Notary;

@@ -10,7 +10,7 @@ using Microsoft.Win32;
 using PrinterPlusPlusSetupCustomAction;
 using Common;
 
-namespace ConfigTORDALORPrinter
+namespace ConfigSPSPrinter
 {
     /// <summary>
     /// Printer configuration form.
@@ -845,7 +845,7 @@ namespace ConfigTORDALORPrinter
         {
             bool res = false;
             // Returns true only when the decrypted notary properties are empty.
-            string val = CryptUtility.Decrypt(config._NotaryProps, "tordalor");
+            string val = CryptUtility.Decrypt(config._NotaryProps, "<crypt-key>");
             if (val.Length == 0)
             {
                 res = true;

@@ -3,10 +3,9 @@ using System.Windows.Forms;
 using Common;
 using System.Drawing;
 using System.Security.Cryptography.X509Certificates;
-using TORDALORPrinterSetupCustomAction;
 using System.ComponentModel;
 
-namespace ConfigTORDALORPrinter
+namespace ConfigSPSPrinter
 {
     public partial class ConfigForm : Form
     {
@@ -36,7 +35,7 @@ namespace ConfigTORDALORPrinter
                         string pin = "";
                         try
                         {
-                            pin = CryptUtility.Decrypt(config._PIN, "tordalor");
+                            pin = CryptUtility.Decrypt(config._PIN, "<crypt-key>");
                         }
                         catch (Exception) { }
                         // The certificate string serves as both name and certificate value, so the
@@ -49,7 +48,7 @@ namespace ConfigTORDALORPrinter
                             // Encrypting here changes the PIN held in CertList, so c.PIN stays
                             // encrypted until the list is parsed again in the block below, which
                             // reads the list back from config and decrypts each copy.
-                            s.PIN = CryptUtility.Encrypt(s.PIN, "tordalor");
+                            s.PIN = CryptUtility.Encrypt(s.PIN, "<crypt-key>");
                             list += s.GetCertString() + "|";
                         }
                         // The stored list is '|'-separated with no trailing separator; the loop
@@ -71,7 +70,7 @@ namespace ConfigTORDALORPrinter
                             {
                                 // A PIN that fails to decrypt is kept in its stored form rather
                                 // than aborting the load.
-                                cert.PIN = CryptUtility.Decrypt(cert.PIN, "tordalor");
+                                cert.PIN = CryptUtility.Decrypt(cert.PIN, "<crypt-key>");
                             }
                             catch { }
                             // Certificates are keyed by name: a later entry whose name is already
@@ -201,7 +200,7 @@ namespace ConfigTORDALORPrinter
                     // Unlike the certificate PINs, this decrypt is not wrapped, so a password that
                     // cannot be decrypted stops the load in the outer catch before the tabs are
                     // set.
-                    txtSLPass.Text = CryptUtility.Decrypt(config._SLPassword, "tordalor");
+                    txtSLPass.Text = CryptUtility.Decrypt(config._SLPassword, "<crypt-key>");
                     txtSLLeft.Text = config._SLLeft.ToString();
                     txtSLTop.Text = config._SLTop.ToString();
                     txtSLWidth.Text = config._SLWidth.ToString();
@@ -308,7 +307,7 @@ namespace ConfigTORDALORPrinter
                     foreach (SignCertificate s in CertList)
                     {
                         SignCertificate sc = new SignCertificate(s);
-                        sc.PIN = CryptUtility.Encrypt(sc.PIN, "tordalor");
+                        sc.PIN = CryptUtility.Encrypt(sc.PIN, "<crypt-key>");
                         list += sc.GetCertString() + "|";
                     }
                     config._CertList = list.TrimEnd('|');
@@ -319,7 +318,7 @@ namespace ConfigTORDALORPrinter
                     SignCertificate c = CertList.Find(x => x.Name == cmbCertName.Text);
                     if (c != null)
                     {
-                        config._PIN = CryptUtility.Encrypt(c.PIN, "tordalor");
+                        config._PIN = CryptUtility.Encrypt(c.PIN, "<crypt-key>");
                         config._Certificate = c.Cert;
                         config._SN = c.SN;
                         config._SignName = c.Name;
@@ -432,7 +431,7 @@ namespace ConfigTORDALORPrinter
                     config._SLUserID = txtSLID.Text;
                     // The password is stored encrypted with the same key LoadSignSettings uses to
                     // decrypt it.
-                    config._SLPassword = CryptUtility.Encrypt(txtSLPass.Text, "tordalor");
+                    config._SLPassword = CryptUtility.Encrypt(txtSLPass.Text, "<crypt-key>");
                     config._SLLeft = Convert.ToInt32(txtSLLeft.Text);
                     config._SLTop = Convert.ToInt32(txtSLTop.Text);
                     config._SLWidth = Convert.ToInt32(txtSLWidth.Text);

@@ -782,7 +782,7 @@ namespace Common
             //OID : 2.16.840.1.101.3.4.2.3 = "SHA512"
 
             //Convert digest to DER encoded structure
-            AlgorithmIdentifier algoSHA = new AlgorithmIdentifier(new DerObjectIdentifier(hashOid), null);
+            AlgorithmIdentifier algoSHA = new AlgorithmIdentifier(new DerObjectIdentifier(hashOid), DerNull.Instance);
             // DER DigestInfo is SEQUENCE { AlgorithmIdentifier, OCTET STRING hash }; CKM_RSA_PKCS
             // only pads its input, so this wrapper is what makes the result a standard PKCS#1 v1.5
             // signature.

@@ -151,7 +151,7 @@ namespace DebenuPDFLibraryDLL1016
                 PdfImage img = (item is PdfReference r ? r.Value : item) as PdfImage;
                 if (img == null || img.Elements.ContainsKey("/SMask"))
                     continue;
-                string cs = img.Elements.GetName("/ColorSpace");
+                string cs = img.Elements["/ColorSpace"] is PdfName name ? name.Value : "";
                 int n = cs == "/DeviceRGB" ? 6 : cs == "/DeviceGray" ? 2 : 0;
                 int max = (1 << img.Elements.GetInteger("/BitsPerComponent")) - 1;
                 PdfArray a = new PdfArray(doc);

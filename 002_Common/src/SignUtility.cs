@@ -605,6 +605,8 @@ namespace Common
             {
                 for (int i = 1; i <= nPageCount; i++)
                 {
+                    if (nPages[0] != "0" && i != nIOPage.ToInt())
+                        continue;
                     dbtPDFLibrary.SelectPage(i);
                     dbtPDFLibrary.SetImageMask(0.9, 0.9, 0.9, 1.0, 1.0, 1.0);
 

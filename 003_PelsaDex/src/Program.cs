@@ -36,8 +36,6 @@ namespace PelsaDex
                 string szErr = "";
                 if (args.Length == 2)
                 {
-                    // A failed TryParse writes 0 to nOffset, so "-s <path>" passes an offset of 0,
-                    // not 1.
                     if (int.TryParse(args[1], out nOffset))
                     {
                         sType = "-s";
@@ -60,6 +58,7 @@ namespace PelsaDex
                     {
                         sType = args[0];
                         sFilePath = args[1];
+                        nOffset = 1;
                     }
                 }
                 else if (args.Length > 2)

@@ -45,7 +45,13 @@ namespace Common
             string sImage = Path.GetTempFileName();
             PDFLibrary dbtPDFLibrary = new PDFLibrary(Application.StartupPath + "\\DebenuPDFLibraryDLL1016.dll");
             dbtPDFLibrary.UnlockKey("<debenu-license-key>");
-            if (dbtPDFLibrary.LoadFromFile(m_sFilePath, "") == 0 || dbtPDFLibrary.RenderPageToFile(nDPI, m_sPage.ToInt(), 0, sImage) == 0)
+            // The pages setting may say "0" (all pages: the first is shown) or "-1" (the last page).
+            bool bLoaded = dbtPDFLibrary.LoadFromFile(m_sFilePath, "") == 1;
+            if (m_sPage == "0")
+                m_sPage = "1";
+            else if (m_sPage == "-1")
+                m_sPage = dbtPDFLibrary.PageCount().ToString();
+            if (!bLoaded || dbtPDFLibrary.RenderPageToFile(nDPI, m_sPage.ToInt(), 0, sImage) == 0)
             {
                 sErr = "Failed to show " + m_sFilePath;
                 Global.Write2Log("DocForm : " + sErr);

@@ -1158,11 +1158,14 @@ namespace Common
 
         public static bool DigitallySignPDFFileOnPoint(string unsignedDocument, string signedDocument, double x, double y, string nPage, int nOffset = 1)
         {
-            // DocForm signs with the PIN that SignDirect already took, so the user is not asked twice.
-            string sGivenPin = sPIN;
+            // DocForm signs with the PIN and card that SignDirect already took, so the user is not asked twice.
+            string sGivenPin = sPIN, sGivenSN = sSerialNumber;
             LoadSettings();
             if (!string.IsNullOrEmpty(sGivenPin))
+            {
                 sPIN = sGivenPin;
+                sSerialNumber = sGivenSN;
+            }
             if (nSignType == (int)SignType.ImageOnly)
             {
                 return SignImageOnly(unsignedDocument, signedDocument, x, y, nPage, nOffset);

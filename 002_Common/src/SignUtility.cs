@@ -605,6 +605,8 @@ namespace Common
             {
                 for (int i = 1; i <= nPageCount; i++)
                 {
+                    if (nPages[0] != "0" && i != nIOPage.ToInt())
+                        continue;
                     dbtPDFLibrary.SelectPage(i);
                     dbtPDFLibrary.SetImageMask(0.9, 0.9, 0.9, 1.0, 1.0, 1.0);
 
@@ -1156,11 +1158,14 @@ namespace Common
 
         public static bool DigitallySignPDFFileOnPoint(string unsignedDocument, string signedDocument, double x, double y, string nPage, int nOffset = 1)
         {
-            // DocForm signs with the PIN that SignDirect already took, so the user is not asked twice.
-            string sGivenPin = sPIN;
+            // DocForm signs with the PIN and card that SignDirect already took, so the user is not asked twice.
+            string sGivenPin = sPIN, sGivenSN = sSerialNumber;
             LoadSettings();
             if (!string.IsNullOrEmpty(sGivenPin))
+            {
                 sPIN = sGivenPin;
+                sSerialNumber = sGivenSN;
+            }
             if (nSignType == (int)SignType.ImageOnly)
             {
                 return SignImageOnly(unsignedDocument, signedDocument, x, y, nPage, nOffset);

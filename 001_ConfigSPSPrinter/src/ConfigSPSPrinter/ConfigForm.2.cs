@@ -11,9 +11,11 @@ namespace ConfigSPSPrinter
         private void cmbCertName_SelectedIndexChanged(object sender, EventArgs e)
         {
             SignUtility.DeleteCurCert();
-            // The combo text must match a card name in CertList; otherwise c is null and the next
-            // line throws.
+            // No card matches while the selected card is being removed (Edit, Delete): Mono raises
+            // this event then, Windows does not.
             SignCertificate c = CertList.Find(x => x.Name == cmbCertName.Text);
+            if (c == null)
+                return;
             string sPin = c.PIN;
             if (sPin.Length > 0)
             {

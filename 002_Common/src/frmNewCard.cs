@@ -402,15 +402,17 @@ namespace Common
             CardName = txtName.Text;
             SN = txtSN.Text;
             Cert = txtCertificate.Text;
-            // Days is read only for temporary storage. A non-numeric or empty entry makes
-            // Convert.ToInt32 throw. Zero or negative becomes -1, the same value the constructor
-            // uses for permanent storage.
+            // Days is read for temporary storage; permanent storage is -1, the value the
+            // constructor uses. A non-numeric or empty entry makes Convert.ToInt32 throw. Zero or
+            // negative becomes -1.
             if (rdoTemp.Checked == true)
             {
                 Days = Convert.ToInt32(txtDays.Text);
                 if (Days <= 0)
                     Days = -1;
             }
+            else
+                Days = -1;
             Notary = chkNotary.Checked;
             NotaryImg = chkImage.Checked;
             // Setting DialogResult to OK is what tells the caller to read the properties.

@@ -45,11 +45,11 @@ namespace ConfigSPSPrinter
                         string list = "";
                         foreach (SignCertificate s in CertList)
                         {
-                            // Encrypting here changes the PIN held in CertList, so c.PIN stays
-                            // encrypted until the list is parsed again in the block below, which
-                            // reads the list back from config and decrypts each copy.
-                            s.PIN = CryptUtility.Encrypt(s.PIN, "<crypt-key>");
-                            list += s.GetCertString() + "|";
+                            // A copy is encrypted, so CertList keeps the plain PIN: the block below
+                            // skips the stored copy of a name already listed.
+                            SignCertificate sc = new SignCertificate(s);
+                            sc.PIN = CryptUtility.Encrypt(sc.PIN, "<crypt-key>");
+                            list += sc.GetCertString() + "|";
                         }
                         // The stored list is '|'-separated with no trailing separator; the loop
                         // below skips empty pieces, so a trailing or doubled '|' is tolerated.

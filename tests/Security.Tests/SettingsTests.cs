@@ -87,19 +87,20 @@ namespace Security.Tests
             f.GetType().GetMethod(sHandler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
         }
 
+        // SmartSign saved, DirectSign chosen: the card list and the SmartSign fields stay; a
+        // typed two-line body comes back as two lines and is saved again as it was.
         [Fact]
         public void ApplySavesWhatTheTabsShow()
         {
-            Configure c = Fresh(4);
+            Configure c = Fresh(1, "A,Test Signer,SN1," + Pin("0000001234") + ",0");
+            c._SSServer = "signer.local";
             using (ConfigForm f = new ConfigForm())
             {
                 f.Show();
-                Find(f, "txtSLID").Text = "clerk";
-                Find(f, "txtSLPass").Text = "s3cret";
-                Find(f, "txtSLTimeout").Text = "9000";
+                ((ComboBox)Find(f, "cmbSignType")).SelectedIndex = 2;
                 ((CheckBox)Find(f, "chkMail")).Checked = true;
                 Find(f, "txtSubject").Text = "Signed";
-                Find(f, "txtBody").Text = "Hello\r\nBye";
+                Find(f, "txtBody").Text = "Hello" + Environment.NewLine + "Bye";
                 ((RadioButton)Find(f, "rdoBasicName")).Checked = true;
                 Find(f, "txtBaseName").Text = "Invoice";
                 Find(f, "txtStart").Text = "42";
@@ -110,10 +111,9 @@ namespace Security.Tests
                 Find(f, "cmbPrinters").Text = "PDF";
                 Call(f, "btnApply_Click");
             }
-            Assert.Equal(4, c._SignType);
-            Assert.Equal("clerk", c._SLUserID);
-            Assert.Equal("s3cret", CryptUtility.Decrypt(c._SLPassword, "<crypt-key>"));
-            Assert.Equal(9000, c._SLTimeout);
+            Assert.Equal(2, c._SignType);
+            Assert.Equal("A", new SignCertificate(c._CertList).Name);
+            Assert.Equal("signer.local", c._SSServer);
             Assert.Equal(1, c._Email);
             Assert.Equal("Signed", c._Subject);
             Assert.Equal("Hello\\r\\nBye", c._Body);
@@ -125,6 +125,22 @@ namespace Security.Tests
             Assert.Equal(1, c._ExternalSoftAfter);
             Assert.Equal(0, c._ShowPrintDialog);
             Assert.Equal("PDF", c._PrinterName);
+            using (ConfigForm f = new ConfigForm())
+            {
+                f.Show();
+                Assert.Equal("signer.local", Find(f, "txtServerName").Text);
+                Assert.Equal(new[] { "Hello", "Bye" }, ((TextBox)Find(f, "txtBody")).Lines);
+                ((ComboBox)Find(f, "cmbSignType")).SelectedIndex = 4;
+                Find(f, "txtSLID").Text = "clerk";
+                Find(f, "txtSLPass").Text = "s3cret";
+                Find(f, "txtSLTimeout").Text = "9000";
+                Call(f, "btnApply_Click");
+            }
+            Assert.Equal(4, c._SignType);
+            Assert.Equal("clerk", c._SLUserID);
+            Assert.Equal("s3cret", CryptUtility.Decrypt(c._SLPassword, "<crypt-key>"));
+            Assert.Equal(9000, c._SLTimeout);
+            Assert.Equal("Hello\\r\\nBye", c._Body);
         }
 
         // Stored type, then the type chosen in the list: only that type's tab is enabled, and

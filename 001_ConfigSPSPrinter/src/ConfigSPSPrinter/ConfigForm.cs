@@ -607,10 +607,10 @@ namespace ConfigSPSPrinter
                     config._BodyType = 1;
                 }
                 String body = txtBody.Text;
-                // This is the reverse of the load step: real CRLF pairs are turned into literal
-                // \r\n so the body fits in a single stored value. A lone LF or CR is not
-                // converted.
-                body = body.Replace("\r\n", "\\r\\n");
+                // This is the reverse of the load step: the loaded CRLF pairs and the line breaks
+                // the TextBox gives are turned into literal \r\n so the body fits in a single
+                // stored value.
+                body = body.Replace("\r\n", "\\r\\n").Replace(Environment.NewLine, "\\r\\n");
                 config._Body = body;
                 config._HtmlPath = txtHTML.Text;
                 config._Attachment = txtAttach.Text;

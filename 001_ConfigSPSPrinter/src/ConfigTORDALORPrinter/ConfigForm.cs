@@ -13,13 +13,11 @@ namespace ConfigSPSPrinter
         {
             try
             {
-                if (config._SignType == 1)
                 {
                     txtCardName.Text = config._SSCard;
                     txtServerName.Text = config._SSServer;
                     txtSignPort.Text = config._SSPort.ToString();
                 }
-                else
                 {
                     Notary = config._Notary;
                     chkByDemand.Checked = config._ByDemand == 1;

@@ -1042,7 +1042,7 @@ namespace Common
                         if (string.Equals(ext.Oid.FriendlyName, "Subject Alternative Name") || string.Equals(ext.Oid.FriendlyName, "שם חלופי של נושא") || string.Equals(ext.Oid.Value, "2.5.29.17"))
                         {
                             IO.Log(ext.Oid.FriendlyName + " : " + ext.Oid.Value);
-                            string sOU = new List<string>(asndata.Format(true).Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries)).Where(itms => itms.Contains("OU")).FirstOrDefault();
+                            string sOU = new List<string>(FormatAltName(asndata).Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries)).Where(itms => itms.Contains("OU")).FirstOrDefault();
                             IO.Log(sOU);
                             string[] sValues = sOU.Split('=');
                             sValues = sValues[1].Split(' ');
@@ -1436,7 +1436,7 @@ namespace Common
                             if (string.Equals(ext.Oid.FriendlyName, "Subject Alternative Name") || string.Equals(ext.Oid.FriendlyName, "שם חלופי של נושא") || string.Equals(ext.Oid.Value, "2.5.29.17"))
                             {
                                 IO.Log(ext.Oid.FriendlyName + " : " + ext.Oid.Value);
-                                string sOU = new List<string>(asndata.Format(true).Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries)).Where(itms => itms.Contains("OU")).FirstOrDefault();
+                                string sOU = new List<string>(FormatAltName(asndata).Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries)).Where(itms => itms.Contains("OU")).FirstOrDefault();
                                 IO.Log(sOU);
                                 string[] sValues = sOU.Split('=');
                                 sValues = sValues[1].Split(' ');
@@ -1818,7 +1818,7 @@ namespace Common
                     if (string.Equals(ext.Oid.FriendlyName, "Subject Alternative Name") || string.Equals(ext.Oid.FriendlyName, "שם חלופי של נושא") || string.Equals(ext.Oid.Value, "2.5.29.17"))
                     {
                         IO.Log(ext.Oid.FriendlyName + " : " + ext.Oid.Value);
-                        string sOU = new List<string>(asndata.Format(true).Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries)).Where(itms => itms.Contains("OU")).FirstOrDefault();
+                        string sOU = new List<string>(FormatAltName(asndata).Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries)).Where(itms => itms.Contains("OU")).FirstOrDefault();
                         IO.Log(sOU);
                         string[] sValues = sOU.Split('=');
                         sValues = sValues[1].Split(' ');
@@ -2105,7 +2105,7 @@ namespace Common
                 if (string.Equals(ext.Oid.FriendlyName, "Subject Alternative Name") || string.Equals(ext.Oid.FriendlyName, "שם חלופי של נושא") || string.Equals(ext.Oid.Value, "2.5.29.17"))
                 {
                     IO.Log(ext.Oid.FriendlyName + " : " + ext.Oid.Value);
-                    string sOU = new List<string>(asndata.Format(true).Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries)).Where(itms => itms.Contains("OU")).FirstOrDefault();
+                    string sOU = new List<string>(FormatAltName(asndata).Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries)).Where(itms => itms.Contains("OU")).FirstOrDefault();
                     IO.Log(sOU);
                     string[] sValues = sOU.Split('=');
                     sValues = sValues[1].Split(' ');
@@ -2139,6 +2139,25 @@ namespace Common
             }
             return true;
         }
+        // The subjectAltName as Windows prints it; Mono prints a directoryName only as hex, so its
+        // OUs are decoded and written one "OU=..." line each.
+        static string FormatAltName(AsnEncodedData asndata)
+        {
+            string sText = asndata.Format(true);
+            if (sText.Contains("OU="))
+                return sText;
+            List<string> lines = new List<string>();
+            foreach (Org.BouncyCastle.Asn1.X509.GeneralName name in Org.BouncyCastle.Asn1.X509.GeneralNames.GetInstance(Org.BouncyCastle.Asn1.Asn1Object.FromByteArray(asndata.RawData)).GetNames())
+            {
+                if (name.TagNo == Org.BouncyCastle.Asn1.X509.GeneralName.DirectoryName)
+                {
+                    foreach (object ou in Org.BouncyCastle.Asn1.X509.X509Name.GetInstance(name.Name).GetValueList(Org.BouncyCastle.Asn1.X509.X509Name.OU))
+                        lines.Add("OU=" + ou);
+                }
+            }
+            return string.Join("\r\n", lines);
+        }
+
         public static bool FindLicense (string license)
         {
             try

@@ -4,6 +4,9 @@
 # subjectAltName directoryName has OU "כרטיס נוטריון LICENCE".
 # Usage: make-token.sh [--notary LICENCE] [FOLDER]   (FOLDER defaults to /tmp/security-softhsm)
 # Prints the export lines the programs need. Re-running remakes the tokens from scratch.
+# Each card's key and certificate is also written as a PKCS#12 beside the tokens (FOLDER/card.p12,
+# with --notary FOLDER/notary.p12; password the PIN) for the SmartSign server and SecureLogic
+# stand-ins; Mono reads only the old PKCS#12 encryption.
 set -e
 LICENCE=
 if [ "$1" = "--notary" ]; then LICENCE=$2; shift 2; fi
@@ -50,6 +53,18 @@ atv = SEQUENCE:ouatv
 type = OID:organizationalUnitName
 value = FORMAT:UTF8,UTF8String:כרטיס נוטריון $LICENCE"
 fi
+
+# p12 NAME LABEL: the card LABEL's key and certificate as FOLDER/NAME.p12.
+p12()
+{
+    openssl x509 -inform DER -in "$W/$2.der" -out "$W/$2.pem"
+    openssl pkcs12 -export -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1 \
+        -inkey "$W/$2.key" -in "$W/$2.pem" -passout pass:$PIN -out "$DIR/$1.p12"
+    echo "# PKCS#12 (password $PIN): $DIR/$1.p12"
+}
+
+p12 card "Security Test Card"
+if [ -n "$LICENCE" ]; then p12 notary "Security Notary Card"; fi
 rm -f "$W"/*.key
 pkcs11-tool --module $MODULE --list-token-slots 2>/dev/null | grep -E "token label|serial num" | sed 's/^ */# /'
 echo "export SOFTHSM2_CONF=$SOFTHSM2_CONF"

@@ -1,7 +1,8 @@
 /* Stand-in for SmartSignClientDLL.dll, the SmartSign service client SignUtility loads with LoadLibrary
    and calls through Cdecl delegates with UTF-16 strings, results as Win32 BOOL: CheckConnection(host,
    port) and Sign(host[:channel], port, docIn, docOut). It talks TCP to the SmartSign server stand-in
-   (protocol at the top of smartsign-server.c); the document that comes back replaces docOut. */
+   (protocol at the top of stubs/SmartSignServer/Program.cs); the document that comes back replaces
+   docOut. */
 #define _GNU_SOURCE
 #include <netdb.h>
 #include <sys/socket.h>

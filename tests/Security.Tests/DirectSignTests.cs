@@ -153,7 +153,7 @@ namespace Security.Tests
             }
         }
 
-        static string MakePdf(string sName)
+        internal static string MakePdf(string sName)
         {
             string sFile = Path.Combine(Folder, sName);
             using (PdfDocument doc = new PdfDocument())
@@ -164,8 +164,13 @@ namespace Security.Tests
             return sFile;
         }
 
-        /// <summary>The last signature's CMS verifies with the card's certificate over the byte ranges, which cover the whole file.</summary>
         void AssertSignedByCard(string sFile)
+        {
+            AssertSignedBy(sFile, Path.Combine(card.Dir, "work", sLabel + ".der"));
+        }
+
+        /// <summary>The last signature's CMS verifies with the certificate (DER file) over the byte ranges, which cover the whole file.</summary>
+        internal static void AssertSignedBy(string sFile, string sDerFile)
         {
             byte[] pdf = File.ReadAllBytes(sFile);
             string sText = Encoding.GetEncoding(28591).GetString(pdf);
@@ -175,7 +180,7 @@ namespace Security.Tests
             byte[] signedBytes = pdf.Take(r[1]).Concat(pdf.Skip(r[2])).ToArray();
             CmsSignedData cms = new CmsSignedData(new CmsProcessableByteArray(signedBytes), Hex.Decode(sText.Substring(r[1] + 1, r[2] - r[1] - 2)));
             SignerInformation signer = cms.GetSignerInfos().GetSigners().Cast<SignerInformation>().Single();
-            byte[] der = File.ReadAllBytes(Path.Combine(card.Dir, "work", sLabel + ".der"));
+            byte[] der = File.ReadAllBytes(sDerFile);
             Assert.True(signer.Verify(new X509CertificateParser().ReadCertificate(der)));
             // BouncyCastle also takes a DigestInfo without its NULL parameters, which pdfsig rejects.
             Assert.True(new X509Certificate2(der).GetRSAPublicKey().VerifyData(signer.GetEncodedSignedAttributes(), signer.GetSignature(), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1));

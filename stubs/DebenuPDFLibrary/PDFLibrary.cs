@@ -104,7 +104,22 @@ namespace DebenuPDFLibraryDLL1016
         {
             try
             {
-                image = XImage.FromFile(fileName);
+                try
+                {
+                    image = XImage.FromFile(fileName);
+                }
+                catch (Exception)
+                {
+                    // An image PDFsharp refuses (GIF, TIFF, some PNGs) goes over as a 32-bit PNG made with System.Drawing.
+                    MemoryStream png = new MemoryStream();
+                    using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(fileName))
+                    using (System.Drawing.Bitmap argb = new System.Drawing.Bitmap(bmp))
+                    {
+                        argb.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                    }
+                    png.Position = 0;
+                    image = XImage.FromStream(png);
+                }
                 return 1;
             }
             catch (Exception)

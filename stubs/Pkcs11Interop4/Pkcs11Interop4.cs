@@ -23,11 +23,12 @@ namespace Net.Pkcs11Interop.HighLevelAPI
             _library = Factories.Pkcs11LibraryFactory.LoadPkcs11Library(Factories, Module(libraryPath), appType, initType);
         }
 
-        // A module path that does not exist here is replaced by the module named in PKCS11_MODULE.
+        // The first driver the code tries (asepkcs.dll), missing here, is replaced by the module named
+        // in PKCS11_MODULE, as on a machine with one card driver; the other driver paths stay missing.
         private static string Module(string libraryPath)
         {
             string module = Environment.GetEnvironmentVariable("PKCS11_MODULE");
-            return !string.IsNullOrEmpty(module) && !File.Exists(libraryPath) ? module : libraryPath;
+            return !string.IsNullOrEmpty(module) && !File.Exists(libraryPath) && libraryPath.EndsWith("asepkcs.dll", StringComparison.OrdinalIgnoreCase) ? module : libraryPath;
         }
 
         public List<Slot> GetSlotList(SlotsType slotsType)

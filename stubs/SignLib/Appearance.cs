@@ -61,13 +61,33 @@ namespace SignLib.Pdf
             Draw(gfx, new XRect(0, 0, rect.Width, rect.Height));
         }
 
+        /// <summary>An image PDFsharp refuses (GIF, TIFF, some PNGs) is handed over as a 32-bit PNG made with System.Drawing.</summary>
+        static XImage Image(byte[] data)
+        {
+            try
+            {
+                return XImage.FromStream(new MemoryStream(data));
+            }
+            catch (Exception)
+            {
+                MemoryStream png = new MemoryStream();
+                using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(new MemoryStream(data)))
+                using (System.Drawing.Bitmap argb = new System.Drawing.Bitmap(bmp))
+                {
+                    argb.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                }
+                png.Position = 0;
+                return XImage.FromStream(png);
+            }
+        }
+
         /// <summary>Background: the image fills the box under the text. TextLeft/TextRight: text on that half, image on the other.</summary>
         public void Draw(XGraphics gfx, XRect box)
         {
             XRect text = box;
             if (image != null && image.Length > 0)
             {
-                XImage img = XImage.FromStream(new MemoryStream(image));
+                XImage img = Image(image);
                 if (imageType == SignatureImageType.Background)
                 {
                     gfx.DrawImage(img, box);

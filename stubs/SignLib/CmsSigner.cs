@@ -23,11 +23,14 @@ namespace SignLib.Pdf
     {
         readonly X509Certificate2 cert;
         readonly Func<byte[], byte[]> sign;
+        readonly Action beforeDigest;
 
-        public CmsSigner(X509Certificate2 cert, Func<byte[], byte[]> sign)
+        /// <summary>beforeDigest runs on the written PDF before its byte ranges are hashed.</summary>
+        public CmsSigner(X509Certificate2 cert, Func<byte[], byte[]> sign, Action beforeDigest)
         {
             this.cert = cert;
             this.sign = sign;
+            this.beforeDigest = beforeDigest;
         }
 
         public string CertificateName
@@ -44,6 +47,7 @@ namespace SignLib.Pdf
         public Task<byte[]> GetSignatureAsync(Stream stream)
         {
             byte[] hash;
+            beforeDigest();
             stream.Position = 0;
             using (SHA256 sha = SHA256.Create())
             {

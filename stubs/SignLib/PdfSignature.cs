@@ -7,6 +7,7 @@ using System.Drawing;
 using System.IO;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
+using System.Text;
 using PdfSharp.Drawing;
 using PdfSharp.Fonts;
 using PdfSharp.Pdf;
@@ -186,11 +187,25 @@ namespace SignLib.Pdf
                 Rectangle = box,
                 AppearanceHandler = appearance ?? new SignatureAppearance(null, false, null, 0, null, SignatureImageType.Background)
             };
-            DigitalSignatureHandler.ForDocument(document, new CmsSigner(cert, sign), options);
             using (MemoryStream signedPdf = new MemoryStream())
             {
+                DigitalSignatureHandler.ForDocument(document, new CmsSigner(cert, sign, () => SetPrintFlag(signedPdf)), options);
                 document.Save(signedPdf, false);
                 return signedPdf.ToArray();
+            }
+        }
+
+        /// <summary>
+        /// PDFsharp writes the signature widget with no flags, so printing leaves it out: before the
+        /// digest, the field's empty /DR (of no use in a field) becomes /F 4 (Print), of the same length.
+        /// </summary>
+        static void SetPrintFlag(MemoryStream pdf)
+        {
+            byte[] bytes = pdf.GetBuffer();
+            int i = Encoding.GetEncoding(28591).GetString(bytes, 0, (int)pdf.Length).LastIndexOf("/DR<<>>/Type/Annot/Subtype/Widget", StringComparison.Ordinal);
+            if (i >= 0)
+            {
+                Encoding.ASCII.GetBytes("/F 4   ").CopyTo(bytes, i);
             }
         }
     }

@@ -75,7 +75,7 @@ namespace Common
             MemoryStream memStream = new MemoryStream();
             BinaryFormatter binForm = new BinaryFormatter();
             memStream.Write(arrBytes, offset, arrBytes.Length - offset);
-            memStream.Seek(offset, SeekOrigin.Begin);
+            memStream.Seek(0, SeekOrigin.Begin);
             object obj = binForm.Deserialize(memStream);
             return obj;
         }
@@ -299,15 +299,15 @@ namespace Common
             Global.Write2Log("ExecuteExternalSoft : Start" + Path.GetExtension(sExePath), true);
 
             p.Start();
+            if (Path.GetExtension(sExePath) != ".bat")
+            {
+                p.BeginErrorReadLine();
+                p.StandardOutput.ReadToEnd();
+            }
             p.WaitForExit();
             int exitCode = p.ExitCode;
 
             Global.Write2Log("ExecuteExternalSoft : exitcode = " + exitCode.ToString(), true);
-
-            if (Path.GetExtension(sExePath) != ".bat")
-            {
-                p.StandardOutput.ReadToEnd();
-            }
 
             p.Close();
 

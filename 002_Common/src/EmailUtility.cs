@@ -79,8 +79,9 @@ namespace Common
                 p.StartInfo.RedirectStandardError = true;
                 p.Start();
 
+                var errRead = p.StandardError.ReadToEndAsync();
                 string output = p.StandardOutput.ReadToEnd();
-                string sErr = p.StandardError.ReadToEnd();
+                string sErr = errRead.Result;
                 p.WaitForExit();
                 if (p.ExitCode < 0)
                 {
@@ -177,9 +178,10 @@ namespace Common
                 p.StartInfo.RedirectStandardOutput = true;
                 p.StartInfo.RedirectStandardError = true;                
                 p.Start();
+                p.BeginErrorReadLine();
+                string output = p.StandardOutput.ReadToEnd();
                 p.WaitForExit();
                 int ExitCode = p.ExitCode;
-                string output = p.StandardOutput.ReadToEnd();
                 p.Close();
                 return true;
             }

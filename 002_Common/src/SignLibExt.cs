@@ -144,6 +144,7 @@ namespace Common
                 foreach (Slot slot in slots)
                 {
                     SmartCard card = new SmartCard();
+                    col.Clear();
                     tmpSlot = slot;
                     try
                     {
@@ -216,8 +217,7 @@ namespace Common
 
 
                             }
-                            // col is shared across all slots and never cleared, so once any slot
-                            // has yielded a certificate, later slots with none are still added.
+                            // A token without certificates is not listed.
                             if (col.Count == 0)
                                 continue;
 
@@ -255,6 +255,7 @@ namespace Common
                 foreach (Slot slot in slots)
                 {
                     SmartCard card = new SmartCard();
+                    col.Clear();
                     tmpSlot = slot;
                     try
                     {
@@ -550,6 +551,7 @@ namespace Common
                 {
 
                     tmpSlot = slot;
+                    tmp.Clear();
                     try
                     {
                         
@@ -577,9 +579,7 @@ namespace Common
 
                                 }
 
-                                // tmp gathers certificates across slots and is never cleared, so
-                                // tmp[0] is always the first certificate read from any slot, not
-                                // necessarily from the current one.
+                                // tmp holds the current token's certificates; its first one is compared.
                                 if (tmp.Count == 0)
                                     continue;
 

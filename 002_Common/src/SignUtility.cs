@@ -474,7 +474,10 @@ namespace Common
                 else if (nIOPage == "-1")
                     nIOPage = nPageCount.ToString();
                 else
-                    nPageCount = nIOPage.Split(',').Length;
+                {
+                    nIOPage = nIOPage.Split(',')[0];
+                    nPageCount = nIOPage.ToInt();
+                }
             }
             else if (nPage == "0")
             {
@@ -492,6 +495,8 @@ namespace Common
             double nHeight = System.Convert.ToDouble(nIOHeight);
             double nWidth = System.Convert.ToDouble(nIOWidth);
 
+            // The scale already applied to the position, size and offsets.
+            double nScale = 1;
             for (int i = nIOPage.ToInt(); i <= nPageCount; i++)
             {
                 dbtPDFLibrary.SelectPage(i);
@@ -501,7 +506,8 @@ namespace Common
                 double proportion = 1;
                 if (sRelative == "1")
                 {
-                    proportion = height / 841;
+                    proportion = height / 841 / nScale;
+                    nScale *= proportion;
                     x *= proportion;
                     y *= proportion;
                     nHeight *= proportion;
@@ -511,7 +517,7 @@ namespace Common
                     nXOffset *= proportion;
                 }
                 if (nOffset < 0)
-                    result = dbtPDFLibrary.DrawImage(x + nOffset * nXOffset, height - y + nOffset * nYOffset, nIOWidth, nHeight);
+                    result = dbtPDFLibrary.DrawImage(x + nOffset * nXOffset, height - y + nOffset * nYOffset, nWidth, nHeight);
                 else
                     result = dbtPDFLibrary.DrawImage(x + (nOffset - 1) * nXOffset, height - y - (nOffset - 1) * nYOffset, nWidth, nHeight);
                 if (result != 1)
@@ -554,7 +560,7 @@ namespace Common
 
             int nPageCount = dbtPDFLibrary.PageCount();
             int result = dbtPDFLibrary.AddImageFromFile(sIOImagePath, 0);
-            string[] nPages = nIOPage.Split(',');
+            string[] nPages = (nPage == "-1" ? nIOPage : nPage).Split(',');
             if (nPage == "-1")
             {
                 if (nIOPage == "0")
@@ -570,6 +576,7 @@ namespace Common
 
             double nHeight = System.Convert.ToDouble(nIOHeight);
             double nWidth = System.Convert.ToDouble(nIOWidth);
+            double nScale = 1;
             if (nPages.Length > 1)
             {
                 for (int i = 0; i < nPages.Length; i++)
@@ -583,7 +590,8 @@ namespace Common
                         double proportion = 1;
                         if (sRelative == "1")
                         {
-                            proportion = height / 841;
+                            proportion = height / 841 / nScale;
+                            nScale *= proportion;
                             dx *= proportion;
                             dy *= proportion;
                             nHeight *= proportion;
@@ -593,7 +601,7 @@ namespace Common
                             nXOffset *= proportion;
                         }
                         if (nOffset < 0)
-                            result = dbtPDFLibrary.DrawImage(dx + nOffset * nXOffset, height - dy + nOffset * nYOffset, nIOWidth, nHeight);
+                            result = dbtPDFLibrary.DrawImage(dx + nOffset * nXOffset, height - dy + nOffset * nYOffset, nWidth, nHeight);
                         else
                             result = dbtPDFLibrary.DrawImage(dx + (nOffset - 1) * nXOffset, height - dy - (nOffset - 1) * nYOffset, nWidth, nHeight);
                         if (result != 1)
@@ -614,7 +622,8 @@ namespace Common
                     double proportion = 1;
                     if (sRelative == "1")
                     {
-                        proportion = height / 841;
+                        proportion = height / 841 / nScale;
+                        nScale *= proportion;
                         dx *= proportion;
                         dy *= proportion;
                         nHeight *= proportion;
@@ -624,7 +633,7 @@ namespace Common
                         nXOffset *= proportion;
                     }
                     if (nOffset < 0)
-                        result = dbtPDFLibrary.DrawImage(dx + nOffset * nXOffset, height - dy + nOffset * nYOffset, nIOWidth, nHeight);
+                        result = dbtPDFLibrary.DrawImage(dx + nOffset * nXOffset, height - dy + nOffset * nYOffset, nWidth, nHeight);
                     else
                         result = dbtPDFLibrary.DrawImage(dx + (nOffset - 1) * nXOffset, height - dy - (nOffset - 1) * nYOffset, nWidth, nHeight);
                     if (result != 1)
@@ -705,10 +714,11 @@ namespace Common
             sl.StartInfo.RedirectStandardOutput = true;
             sl.StartInfo.RedirectStandardError = true;
             sl.Start();
+            sl.BeginErrorReadLine();
+            sErr = sl.StandardOutput.ReadToEnd();
             sl.WaitForExit();
 
             int nResult = sl.ExitCode;
-            sErr = sl.StandardOutput.ReadToEnd();
             sl.Close();
             return nResult == 0;
         }
@@ -1550,8 +1560,9 @@ namespace Common
         }
         public static string CalculatedString(string sSrc, bool bInt, int nFontSize)
         {
-            Font f = new Font("Arial", nFontSize, FontStyle.Regular, GraphicsUnit.Pixel);
-            using (Graphics g = Graphics.FromImage(new Bitmap(1, 1)))
+            using (Font f = new Font("Arial", nFontSize, FontStyle.Regular, GraphicsUnit.Pixel))
+            using (Bitmap bmp = new Bitmap(1, 1))
+            using (Graphics g = Graphics.FromImage(bmp))
             {
                 double test1, test2;
                 if (bInt)
@@ -2037,7 +2048,16 @@ namespace Common
             {
                 string text = exp.Response != null ? new System.IO.StreamReader(exp.Response.GetResponseStream()).ReadToEnd() : "";
                 IO.Log("Error Result of sendHttpRequest : " + text);
-                var ar = Json.JsonConvert.DeserializeObject<ErrorResponse>(text) ?? new ErrorResponse();
+                ErrorResponse ar;
+                try
+                {
+                    ar = Json.JsonConvert.DeserializeObject<ErrorResponse>(text) ?? new ErrorResponse();
+                }
+                catch (Json.JsonException)
+                {
+                    // An error page that is not JSON names no callback address.
+                    ar = new ErrorResponse();
+                }
                 string callback_url = ar.callback_url ?? "";
                 if (callback_url.Length == 0)
                 {
@@ -2271,7 +2291,7 @@ namespace Common
                     }
                 }
 
-                if (nEmptyPin == 0 && sPIN.Length < 0)
+                if (nEmptyPin == 0 && sPIN.Length == 0)
                 {
                     IO.Log(String.Format("Missing Pin Code"));
                     return false;
@@ -2285,7 +2305,13 @@ namespace Common
                         {
                             IO.Log("Start Signing");
 
+                            // SignImageOnly loads the settings again: the card and PIN chosen above stay for the signature.
+                            string sGivenPin = sPIN, sGivenName = sSignName, sGivenSN = sSerialNumber;
                             SignImageOnly(sFilePath, 1, config._DynamicSign == 1, config._INotaryPage, config._NotaryImg == 1);
+                            sPIN = sGivenPin;
+                            sSignName = sGivenName;
+                            sSerialNumber = sGivenSN;
+                            bNotary = true;
 
                             IO.Log("Finish Signing");
                         }

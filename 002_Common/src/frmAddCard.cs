@@ -18,12 +18,8 @@ namespace Common
         {
             InitializeComponent();
         }
-        public frmAddCard(string[] args)
+        public frmAddCard(string[] args) : this()
         {
-            if (args.Length < 2)
-            {
-                InitializeComponent();
-            }
         }
 
         /// <summary>

@@ -148,8 +148,9 @@ namespace Common
                             else
                             {
                                 // An expiry of today or earlier falls back to the default of one
-                                // day.
+                                // day, and the expired PIN is not offered again.
                                 txtPin.Text = "";
+                                PIN = "";
                                 txtDays.Text = "1";
                                 Days = 1;
                             }
@@ -281,7 +282,6 @@ namespace Common
                 {
                     //change the Form to RTL
                     RightToLeft = RightToLeft.Yes;
-                    RightToLeftLayout = true;
                 }
                 else
                 {
@@ -378,6 +378,7 @@ namespace Common
                 else
                     txtSN.Text = myForm.SerialNumber;
             }
+            myForm.Dispose();
         }
 
         private void btnOK_Click(object sender, EventArgs e)
@@ -398,13 +399,20 @@ namespace Common
                 return;
             }
 
+            int nDays;
+            if (rdoTemp.Checked == true && !int.TryParse(txtDays.Text, out nDays))
+            {
+                MessageBox.Show("Enter Number of Days please");
+                txtDays.Focus();
+                return;
+            }
+
             PIN = txtPin.Text;
             CardName = txtName.Text;
             SN = txtSN.Text;
             Cert = txtCertificate.Text;
             // Days is read for temporary storage; permanent storage is -1, the value the
-            // constructor uses. A non-numeric or empty entry makes Convert.ToInt32 throw. Zero or
-            // negative becomes -1.
+            // constructor uses. Zero or negative becomes -1.
             if (rdoTemp.Checked == true)
             {
                 Days = Convert.ToInt32(txtDays.Text);
@@ -480,6 +488,14 @@ namespace Common
             {
                 MessageBox.Show("Enter Pin Number first please");
                 txtPin.Focus();
+                return;
+            }
+
+            int nDays;
+            if (rdoTemp.Checked == true && !int.TryParse(txtDays.Text, out nDays))
+            {
+                MessageBox.Show("Enter Number of Days please");
+                txtDays.Focus();
                 return;
             }
 

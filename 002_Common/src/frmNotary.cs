@@ -37,7 +37,8 @@ namespace Common
         {
             bHeb = heb;
             bNew = bnew;
-            // Sets the form's right-to-left layout before the controls are created.
+            // Sets the form's right-to-left reading order before the controls are created; Load
+            // mirrors the positions.
             switch_language();
             InitializeComponent();
             LoadSettings();
@@ -126,9 +127,8 @@ namespace Common
                 // Mirroring runs on Load, after InitializeComponent has fixed the form and control
                 // sizes it relies on.
                 SetRTL(bHeb);
-                refreshControls();
             }
-
+            refreshControls();
         }
 
         private void Clear()
@@ -166,7 +166,6 @@ namespace Common
                 if(bHeb)
                 {
                     this.RightToLeft = RightToLeft.Yes;
-                    this.RightToLeftLayout = true;
                 }
                 else
                 {

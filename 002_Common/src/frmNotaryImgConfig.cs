@@ -238,6 +238,7 @@ namespace Common
             this.rdoIOPage.TabStop = true;
             this.rdoIOPage.Text = "Signature on Page";
             this.rdoIOPage.UseVisualStyleBackColor = true;
+            this.rdoIOPage.CheckedChanged += new System.EventHandler(this.rdoIOPage_CheckedChanged);
             // 
             // txtIOHeight
             // 
@@ -589,6 +590,11 @@ namespace Common
 
         #region signature image settings
 
+        private void rdoIOPage_CheckedChanged(object sender, EventArgs e)
+        {
+            txtIOPage.Enabled = rdoIOPage.Checked;
+        }
+
         /// <summary>
         /// The path box is updated only after the Bitmap loads. An unreadable file shows the error
         /// and keeps the previous path. Zoom keeps the picked image's aspect ratio.
@@ -604,9 +610,12 @@ namespace Common
                 if (fDialog.ShowDialog() == DialogResult.OK)
                 {
                     picIOImg.SizeMode = PictureBoxSizeMode.Zoom;
+                    Image oldImage = picIOImg.Image;
                     picIOImg.Image = new Bitmap(fDialog.FileName);
+                    oldImage?.Dispose();
                     txtIOImgPath.Text = fDialog.FileName;
                 }
+                fDialog.Dispose();
             }
             catch (Exception ex)
             {

@@ -104,6 +104,18 @@ namespace Security.Tests
             AssertSignedByCard(sFile);
         }
 
+        // A saved PIN and certificate name without a serial number: the serial is looked up on the
+        // token that holds that certificate, here the second.
+        [Fact]
+        public void SerialNumberIsLookedUpOnTheTokenHoldingTheCertificate()
+        {
+            string[] second = card.Cards[1];
+            string sName = new X509Certificate2(Path.Combine(card.Dir, "work", second[0] + ".der")).GetNameInfo(X509NameType.DnsName, false);
+            File.WriteAllText(Ini, "[Sign]\r\nSignType=2\r\nPIN=" + CryptUtility.Encrypt("0000001234", "<crypt-key>") + "\r\nCertificate=" + sName + "\r\n");
+            typeof(SignUtility).GetMethod("LoadSettings", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            Assert.Equal(second[1], new Configure(Ini)._SerialNumber);
+        }
+
         [Fact]
         public void ExternalSignatureSignsWithTheKeyOfTheChosenCertificate()
         {
@@ -131,7 +143,7 @@ namespace Security.Tests
         }
 
         /// <summary>Signs through SignUtility.Sign; a PinForm that opens gets the PIN, or Cancel when sPin is null.</summary>
-        static bool SignWithPinForm(string sFile, string sPin)
+        internal static bool SignWithPinForm(string sFile, string sPin)
         {
             using (Timer t = new Timer { Interval = 300 })
             {

@@ -94,6 +94,23 @@ namespace Security.Tests
                 Assert.Equal(sStamped.Split(',').Contains(n.ToString()) ? SetPlace : Rectangle.Empty, Stamp(sPdf, n));
         }
 
+        // Relative places scale with the page height (841 for A4): on pages half as high, every page
+        // gets the place and size halved once.
+        [Fact]
+        public void RelativePlaceIsScaledOnceOnEveryPage()
+        {
+            string sPdf = Prepare("0");
+            string sIni = Path.Combine(Folder, "TORDALORPrinter.ini");
+            File.WriteAllText(sIni, File.ReadAllText(sIni).Replace("[Sign]\n", "[Sign]\nRelative=1\n"));
+            PdfDocument doc = new PdfDocument();
+            for (int i = 0; i < 3; i++)
+                doc.AddPage().Height = PdfSharp.Drawing.XUnit.FromPoint(420.5);
+            doc.Save(sPdf);
+            Assert.True(SignUtility.SignImageOnly(sPdf, 1, false, "-1", false));
+            for (int n = 1; n <= 3; n++)
+                Assert.Equal(new Rectangle(50, 100, 30, 15), Stamp(sPdf, n));
+        }
+
         [Fact]
         public void MissingImageFailsWithoutWritingTheFile()
         {

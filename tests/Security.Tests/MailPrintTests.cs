@@ -31,6 +31,19 @@ namespace Security.Tests
             Assert.Contains(Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("second")), sEml);
         }
 
+        // A program run after signing that writes much to both its outputs is waited for to its end.
+        [Fact]
+        public void ProgramAfterSigningWithLongOutputRunsToItsEnd()
+        {
+            string sScript = Path.Combine(Folder, "after-signing.sh");
+            File.WriteAllText(sScript, "#!/bin/sh\nhead -c 300000 /dev/zero\nhead -c 300000 /dev/zero >&2\necho \"$1 $2\" > \"$0.ran\"\n");
+            Process.Start("chmod", "+x \"" + sScript + "\"").WaitForExit();
+            File.Delete(sScript + ".ran");
+            System.Threading.Tasks.Task<bool> run = System.Threading.Tasks.Task.Run(() => Global.ExecuteExternalSoft(sScript, "signed.pdf"));
+            Assert.True(run.Wait(30000));
+            Assert.Equal("signed.pdf 0\n", File.ReadAllText(sScript + ".ran"));
+        }
+
         [Fact]
         public void PrintToNamedPrinterLandsInItsQueue()
         {

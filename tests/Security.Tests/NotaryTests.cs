@@ -1,5 +1,7 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -91,6 +93,36 @@ namespace Security.Tests
             Assert.Equal(!bPass, File.ReadAllText(sLog).Contains("אימות רשיון 12345 נכשל"));
         }
 
+        // The notary card chosen in PinForm, its image stamped before the signature (not dynamic):
+        // the stamp loads the settings again, and the signature is still the chosen card's.
+        [Fact]
+        public void NotaryCardChosenInPinFormStampsAndSigns()
+        {
+            string sFile = DirectSignTests.MakePdf("notary.pdf");
+            string sImage = Path.Combine(DirectSignTests.Folder, "notary-stamp.png");
+            using (Bitmap bmp = new Bitmap(60, 30))
+            {
+                using (Graphics g = Graphics.FromImage(bmp))
+                    g.Clear(Color.Red);
+                bmp.Save(sImage, ImageFormat.Png);
+            }
+            string[] notary = card.Cards.Single(c => c[0] == "Security Notary Card");
+            File.WriteAllText(Ini, "[Common]\r\nLanguage=0\r\nWarning30days=1\r\nWarning14days=1\r\nWarning7days=1\r\nDynamicSign=0\r\nSignedPath=" + DirectSignTests.Folder + "/signed\r\n[Sign]\r\nSignType=2\r\nBy Demand=1\r\nCertificates List=Notary," + notary[0] + "," + notary[1] + ",,1"
+                + "\r\nNotaryServer=" + sUrl + "/api/3/action/datastore_search\r\nNotaryProps=" + CryptUtility.Encrypt("Haifa|1|Dana Levi|Dana Levi|", "<crypt-key>")
+                + "\r\nNotaryImg=1\r\nINotaryPage=1\r\nINotaryLeft=100\r\nINotaryTop=200\r\nINotaryWidth=60\r\nINotaryHeight=30\r\nINotaryImagePath=" + sImage + "\r\n");
+            // The signer as its user starts it; the notary stamp texts come from its own resources.
+            using (Process p = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(DirectSignTests.Folder, "PelsaDex.exe") + "\" -s \"" + sFile + "\"") { UseShellExecute = false }))
+            {
+                DirectSignTests.Run("timeout 60 xdotool search --sync --name '^Select Certificate$' windowfocus --sync %1 && sleep 1 && xdotool key Down Tab && xdotool type 1234 && xdotool key Tab Tab Tab Return");
+                for (int i = 0; i < 60 && !File.ReadAllText(sFile).Contains("/ByteRange"); i++)
+                    System.Threading.Thread.Sleep(500);
+                System.Threading.Thread.Sleep(500);
+                p.Kill();
+            }
+            DirectSignTests.AssertSignedBy(sFile, Path.Combine(card.Dir, "work", notary[0] + ".der"));
+            Assert.Equal(new Rectangle(100, 200, 60, 30), ImageOnlyTests.Stamp(sFile, 1));
+        }
+
         [Fact]
         public void UploadAcceptedAnswersSuccessAndItsData()
         {
@@ -109,6 +141,54 @@ namespace Security.Tests
             Assert.Contains("400", reply[0]);
             Assert.Equal(sUrl + "/PID/action.php", reply[1]);
             Assert.Equal(sUrl + "/PID/action.php", new Configure(Ini)._ManualUploadPath);
+        }
+
+        [Fact]
+        public void UploadRefusedWithAnHtmlPageAnswersTheManualUploadAddress()
+        {
+            // A proxy in the way answers 502 with its own HTML page.
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            string sProxy = "http://127.0.0.1:" + ((IPEndPoint)l.LocalEndpoint).Port + "/";
+            l.Stop();
+            using (HttpListener proxy = new HttpListener())
+            {
+                proxy.Prefixes.Add(sProxy);
+                proxy.Start();
+                // The upload is tried three times.
+                System.Threading.Tasks.Task.Run(() =>
+                {
+                    for (int i = 0; i < 3; i++)
+                    {
+                        HttpListenerContext ctx = proxy.GetContext();
+                        byte[] page = System.Text.Encoding.ASCII.GetBytes("<html><body>Bad Gateway</body></html>");
+                        ctx.Response.StatusCode = 502;
+                        ctx.Response.OutputStream.Write(page, 0, page.Length);
+                        ctx.Response.Close();
+                    }
+                });
+                File.WriteAllText(Ini, "[Sign]\r\nManualUploadPath=" + sUrl + "/manual\r\n[URL]\r\nPath=" + sProxy + "\r\n");
+                typeof(SignUtility).GetMethod("LoadSettings", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+                string sFile = Path.Combine(DirectSignTests.Folder, "normevia_proxy.pdf");
+                File.WriteAllText(sFile, "%PDF-1.4 signed");
+                string[] reply = SignUtility.SendToNormeVia("normevia_proxy.pdf", sFile).Split('|');
+                Assert.Contains("502", reply[0]);
+                Assert.Equal(sUrl + "/manual", reply[1]);
+            }
+        }
+
+        // Saved for all pages, then "Signature on Page" chosen: the page box opens for typing.
+        [Fact]
+        public void NotaryImageSettingsChoosingAPageOpensThePageBox()
+        {
+            File.WriteAllText(Path.Combine(Application.StartupPath, "TORDALORPrinter.ini"), "[Common]\r\nLanguage=0\r\n[Sign]\r\nINotaryPage=0\r\n");
+            using (frmNotaryImgConfig f = new frmNotaryImgConfig())
+            {
+                f.Show();
+                Assert.False(SettingsTests.Find(f, "txtIOPage").Enabled);
+                ((RadioButton)SettingsTests.Find(f, "rdoIOPage")).Checked = true;
+                Assert.True(SettingsTests.Find(f, "txtIOPage").Enabled);
+            }
         }
     }
 }

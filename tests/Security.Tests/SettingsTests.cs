@@ -222,6 +222,30 @@ namespace Security.Tests
             Assert.Equal(string.Format(sSaved, dt), CryptUtility.Decrypt(new SignCertificate(c._CertList).PIN, "<crypt-key>"));
         }
 
+        // The card dialog does not offer an expired PIN again, and asks again for days that are not
+        // a number, staying open.
+        [Fact]
+        public void CardDialogDropsAnExpiredPinAndAsksForTheDays()
+        {
+            using (frmNewCard d = new frmNewCard(false, 0, "A", "Test Signer", DateTime.Now.AddDays(-1).ToString("ddMMyy") + "1234", "SN1"))
+            using (Timer t = new Timer { Interval = 300 })
+            {
+                t.Tick += (s, e) =>
+                {
+                    foreach (Form m in Application.OpenForms.Cast<Form>().Where(x => x.Visible && !(x is frmNewCard)).ToArray())
+                        m.Close();
+                };
+                d.Show();
+                Assert.Equal("", Find(d, "txtPin").Text);
+                Find(d, "txtPin").Text = "1234";
+                ((RadioButton)Find(d, "rdoTemp")).Checked = true;
+                Find(d, "txtDays").Text = "five";
+                t.Start();
+                Call(d, "btnOK_Click");
+                Assert.NotEqual(DialogResult.OK, d.DialogResult);
+            }
+        }
+
         // The card list: Name,Cert,SN,PIN,Notary per card, cards joined by '|', PINs encrypted;
         // empty pieces are skipped, a name seen before is dropped, and a lone certificate of the
         // older settings becomes a one-card list. Apply writes the list back the same way.

@@ -144,22 +144,32 @@ namespace Security.Tests
         }
 
         // Stored type, then the type chosen in the list: only that type's tab is enabled, and
-        // dynamic signing only for direct and image-only signing.
+        // dynamic signing only for direct and image-only signing; so too when the stored card
+        // name matches no card, or the SecureLogic image was moved (a load error's box is closed).
         [Theory]
         [InlineData(0)]
         [InlineData(1)]
         [InlineData(2)]
         [InlineData(3)]
         [InlineData(4)]
-        public void SignTypeEnablesOnlyItsTab(int nType)
+        [InlineData(2, "Gone")]
+        [InlineData(4, "", "/tmp/moved/sig.png")]
+        public void SignTypeEnablesOnlyItsTab(int nType, string sSignName = "", string sSLImage = "")
         {
-            Fresh(nType);
-            using (ConfigForm f = new ConfigForm())
+            Configure c = Fresh(nType, sSignName.Length > 0 ? "A,c1,s1,,0" : "");
+            c._SignName = sSignName;
+            c._SLImagePath = sSLImage;
+            using (Timer t = new Timer { Interval = 300 })
             {
-                f.Show();
-                AssertTabs(f, nType);
-                ((ComboBox)Find(f, "cmbSignType")).SelectedIndex = (nType + 1) % 5;
-                AssertTabs(f, (nType + 1) % 5);
+                t.Tick += (s, e) => { foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => !(x is ConfigForm)).ToArray()) d.Close(); };
+                t.Start();
+                using (ConfigForm f = new ConfigForm())
+                {
+                    f.Show();
+                    AssertTabs(f, nType);
+                    ((ComboBox)Find(f, "cmbSignType")).SelectedIndex = (nType + 1) % 5;
+                    AssertTabs(f, (nType + 1) % 5);
+                }
             }
         }
 
@@ -169,7 +179,8 @@ namespace Security.Tests
             Assert.Equal(new[] { n == 1, n == 2, n == 3, n == 4, n == 2 || n == 3 }, sNames.Select(s => Find(f, s).Enabled));
         }
 
-        // The stored PIN starts with ddMMyy, the day it is kept until, or 000000 for always.
+        // The stored PIN starts with ddMMyy, the day it is kept until, or 000000 for always; a PIN
+        // not saved (expired) is not put in the PIN box.
         [Theory]
         [InlineData("{0:ddMMyy}1234", 5, "PIN saved for 5 days")]
         [InlineData("{0:ddMMyy}1234", 0, "PIN not Saved")]
@@ -184,7 +195,8 @@ namespace Security.Tests
             {
                 f.Show();
                 Assert.Equal(sLabel, Find(f, "lblSaveSign").Text);
-                Assert.EndsWith(sStored.Length > 0 ? "1234" : "", Find(f, "txtPin").Text);
+                string sPin = Find(f, "txtPin").Text;
+                Assert.True(sLabel == "PIN not Saved" ? sPin.Length == 0 : sPin.EndsWith("1234"), sPin);
             }
         }
 

@@ -44,9 +44,10 @@ namespace ConfigSPSPrinter
                                         lblSaveSign.Text = "סיסמה לא נשמרה" ;
                                     else
                                         lblSaveSign.Text = "PIN not Saved" ;
-                                    // An expired PIN is also cleared from config._PIN, not only
-                                    // reported.
+                                    // An expired PIN is also cleared from config._PIN and kept
+                                    // out of the PIN box and the serial number, not only reported.
                                     config._PIN = "";
+                                    sPin = "";
                                 }
                                 else if (bHeb)
                                     lblSaveSign.Text = "סיסמה שמורה ל-" + activeDays.ToString() + " ימים";

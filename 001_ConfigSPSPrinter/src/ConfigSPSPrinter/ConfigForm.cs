@@ -327,10 +327,11 @@ namespace ConfigSPSPrinter
             try
             {
                 SaveEmailSettings();
-                // Only the sign-settings result is returned. E-mail and common settings report
+                // The sign and common settings' results are returned. E-mail settings report
                 // their own failures in a message box and do not affect the returned value.
                 bool RetBool = SaveSignSettings();
-                SaveCommonSettings();
+                if (!SaveCommonSettings())
+                    RetBool = false;
                 return RetBool;
             }
             catch (Exception ex)
@@ -459,7 +460,7 @@ namespace ConfigSPSPrinter
             ManageCheckGroupBox(chkPrint, grPrint);
         }
 
-        private void SaveCommonSettings()
+        private bool SaveCommonSettings()
         {
             try
             {
@@ -474,7 +475,7 @@ namespace ConfigSPSPrinter
                     if (config._SignedPath.Length == 0)
                     {
                         System.Windows.Forms.MessageBox.Show("Missing Archive Folder Name");
-                        return;
+                        return false;
                     }
                     if (!Directory.Exists(config._SignedPath))
                     {
@@ -506,7 +507,7 @@ namespace ConfigSPSPrinter
                     if (config._FailedPath.Length == 0)
                     {
                         System.Windows.Forms.MessageBox.Show("Missing Error Folder");
-                        return;
+                        return false;
                     }
                     if (!Directory.Exists(config._FailedPath))
                     {
@@ -554,10 +555,12 @@ namespace ConfigSPSPrinter
                 config._Print = chkPrint.Checked ? 1 : 0;
                 config._ShowPrintDialog = rdoPrintDialog.Checked ? 1 : 0;
                 config._PrinterName = cmbPrinters.Text;
+                return true;
             }
             catch (Exception ex)
             {
                 MessageBox.Show("Failed to save common settings with error : " + ex.Message);
+                return false;
             }
         }
 

@@ -353,8 +353,12 @@ namespace ConfigSPSPrinter
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
                     picImage.SizeMode = PictureBoxSizeMode.Zoom;
-                    // A Bitmap built from a file keeps that file locked while the image is alive.
+                    // A Bitmap built from a file keeps that file locked while the image is alive,
+                    // so the image shown before is disposed once it is replaced.
+                    Image oldImage = picImage.Image;
                     picImage.Image = new Bitmap(dlg.FileName);
+                    if (oldImage != null)
+                        oldImage.Dispose();
                     txtImage.Text = dlg.FileName;
                 }
             }
@@ -420,7 +424,8 @@ namespace ConfigSPSPrinter
                 if (!Directory.Exists(config._FailedPath))
                     Directory.CreateDirectory(config._FailedPath);
             }
-            System.Diagnostics.Process.Start("explorer.exe", Path.Combine(config._FailedPath, Environment.UserName));
+            // As for the archive, the per-user subfolder is opened only with Subfolder set to 1.
+            System.Diagnostics.Process.Start("explorer.exe", config._Subfolder == 1 ? Path.Combine(config._FailedPath, Environment.UserName) : config._FailedPath);
         }
 
         private void chkSave_CheckedChanged(object sender, EventArgs e)
@@ -589,8 +594,12 @@ namespace ConfigSPSPrinter
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
                     picIOImg.SizeMode = PictureBoxSizeMode.Zoom;
-                    // A Bitmap built from a file keeps that file locked while the image is alive.
+                    // A Bitmap built from a file keeps that file locked while the image is alive,
+                    // so the image shown before is disposed once it is replaced.
+                    Image oldImage = picIOImg.Image;
                     picIOImg.Image = new Bitmap(dlg.FileName);
+                    if (oldImage != null)
+                        oldImage.Dispose();
                     txtIOImgPath.Text = dlg.FileName;
                 }
             }
@@ -778,8 +787,12 @@ namespace ConfigSPSPrinter
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
                     picSLImage.SizeMode = PictureBoxSizeMode.Zoom;
-                    // A Bitmap built from a file keeps that file locked while the image is alive.
+                    // A Bitmap built from a file keeps that file locked while the image is alive,
+                    // so the image shown before is disposed once it is replaced.
+                    Image oldImage = picSLImage.Image;
                     picSLImage.Image = new Bitmap(dlg.FileName);
+                    if (oldImage != null)
+                        oldImage.Dispose();
                     txtSLImagePath.Text = dlg.FileName;
                 }
             }

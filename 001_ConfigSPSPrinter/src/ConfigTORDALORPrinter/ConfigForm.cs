@@ -80,10 +80,9 @@ namespace ConfigSPSPrinter
                                 cmbCertName.Items.Add(cert.Name);
                             }
                         }
-                        // A stored name that matches no certificate leaves c null, and the
-                        // c.Notary reads below then throw into the outer catch, which skips the
-                        // rest of the direct-sign settings and the tab setup.
-                        if (config._SignName.Length > 0)
+                        // A stored name that matches no certificate selects none and leaves the
+                        // notary label and the appearance fields as they are.
+                        if (config._SignName.Length > 0 && CertList.Exists(x => x.Name == config._SignName))
                         {
                             SignCertificate c = CertList.Find(x => x.Name == config._SignName);
                             if (c != null)
@@ -210,9 +209,8 @@ namespace ConfigSPSPrinter
                     txtSLContact.Text = config._SLContact;
                     txtSLImagePath.Text = config._SLImagePath;
                     chkSLImageOnly.Checked = (config._SLImageOnly == 1);
-                    // Only emptiness is tested here, not existence, so a path to a missing file
-                    // throws into the outer catch.
-                    if (config._SLImagePath.Length > 0)
+                    // A missing image file is skipped, as for the two images above.
+                    if (System.IO.File.Exists(config._SLImagePath))
                     {
                         picSLImage.SizeMode = PictureBoxSizeMode.Zoom;
                         picSLImage.Image = new Bitmap(config._SLImagePath);
@@ -675,6 +673,7 @@ namespace ConfigSPSPrinter
                 chkSubfolder.Text = "Subfolder under the User Name";
                 chkSaveSigned.Text = "Save signed documents";
                 lblChangeName.Text = "Change file name when saving file to archive";
+                chkRightClick.Text = "Change file name and save file to archive on Right Click on pdf file";
                 rdoDefaultName.Text = "Fixed file name according to the print title, the user name and the date";
                 rdoUserName.Text = "Type a file name when you receive a new document for signature";
                 rdoBasicName.Text = "Fixed file name + increment number";

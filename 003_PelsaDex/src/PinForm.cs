@@ -68,7 +68,13 @@ namespace PelsaDex
                 this.DialogResult = System.Windows.Forms.DialogResult.None;
                 return;
             }
-            m_nDays = Convert.ToInt32(txtDays.Text);
+            if (!int.TryParse(txtDays.Text, out m_nDays))
+            {
+                MessageBox.Show("Invalid number of days");
+                txtDays.Focus();
+                this.DialogResult = System.Windows.Forms.DialogResult.None;
+                return;
+            }
         }
 
         public int Days

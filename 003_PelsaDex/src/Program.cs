@@ -82,6 +82,7 @@ namespace PelsaDex
                 {
                     if (!bCopies)
                         sFilePath = args[i];
+                    bAppUsed = false;
                     string sSrcFile = Path.GetFileName(sFilePath);
                     sFileName = sFilePath;
                     try
@@ -431,6 +432,7 @@ namespace PelsaDex
             form.ActiveControl = textBox;
             DialogResult dialogResult = form.ShowDialog();
             value = textBox.Text;
+            form.Dispose();
             return dialogResult;
         }
 

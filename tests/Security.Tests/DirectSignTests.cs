@@ -81,6 +81,27 @@ namespace Security.Tests
             Assert.Equal(before, File.ReadAllBytes(sFile));
         }
 
+        [Theory]
+        [InlineData("abc")]
+        [InlineData("99999999999")]
+        public void PinFormStaysOpenOnADayCountThatIsNoNumber(string sDays)
+        {
+            WritePinFormSettings();
+            using (PelsaDex.PinForm f = new PelsaDex.PinForm())
+            using (Timer t = new Timer { Interval = 300 })
+            {
+                // The message about the day count is closed, as the user does.
+                t.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(x => x != f && x.Visible).ToList().ForEach(x => x.Close());
+                t.Start();
+                f.Show();
+                ((CheckBox)SettingsTests.Find(f, "chkSave")).Checked = true;
+                SettingsTests.Find(f, "txtPin").Text = "1234";
+                SettingsTests.Find(f, "txtDays").Text = sDays;
+                ((Button)SettingsTests.Find(f, "btnOK")).PerformClick();
+                Assert.Equal(DialogResult.None, f.DialogResult);
+            }
+        }
+
         [Fact]
         public void PinSavedByTheSettingsProgramIsUsedBySigner()
         {

@@ -22,6 +22,7 @@ namespace ObtaVel
         public ProcessResult Process(string key, string psFilename)
         {
             Configure oConfig = new Configure(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\" + sVenName + ".ini");
+            bHeb = oConfig._Language == 1 ? true : false;
 
             string pdfFilename = Path.GetDirectoryName(psFilename) + "\\" + Path.GetFileNameWithoutExtension(psFilename) + ".pdf";
 
@@ -160,9 +161,6 @@ namespace ObtaVel
                 }
             }
 
-            // bHeb is static and is only set here, after signing. SignDoc's error messages
-            // therefore use the language from the previous job, or Hebrew on the first run.
-            bHeb = oConfig._Language == 1 ? true : false;
             var bSaveFailed = oConfig._SaveFailed == 1 ? true : false;
             var bSaveSigned = oConfig._SaveSigned == 1 ? true : false;
             //print
@@ -205,7 +203,7 @@ namespace ObtaVel
                 shortFilename = shortFilename.Substring(0, nIndex);
                 shortFilename = shortFilename + "_" + oConfig._StartIncrementNumber.ToString() + ".pdf";
             }
-            string outputFilename = "";
+            string outputFilename = pdfFilename;
             //outlook email
             if (oConfig._Email == 0)
             {
@@ -217,7 +215,10 @@ namespace ObtaVel
                         {
                             Directory.CreateDirectory(oConfig._FailedPath);
                         }
-                        outputFilename = Path.Combine(oConfig._FailedPath, shortFilename);
+                        if (oConfig._Subfolder == 1)
+                            outputFilename = Path.Combine(oConfig._FailedPath, Environment.UserName, shortFilename);
+                        else
+                            outputFilename = Path.Combine(oConfig._FailedPath, shortFilename);
 
                         // In modes 2 and 3, this loop increments the suffix until a free name is
                         // found. In other modes it keeps asking the user until the name is unique.
@@ -456,8 +457,8 @@ namespace ObtaVel
                     }//End if (bSaveSigned == true)                    
 
                 }//End else  if (bConverted == false)
-                // The mail is sent with outputFilename. That is only a real path when the matching
-                // save-failed or save-signed option moved the file. Otherwise it is still "".
+                // The mail is sent with outputFilename: the moved file when the matching
+                // save-failed or save-signed option moved it, else the PDF where it is.
                 bConverted = EmailUtility.SendEmail(outputFilename);
                 if (bConverted == true)
                 {
@@ -580,6 +581,8 @@ namespace ObtaVel
             form.ActiveControl = textBox;
             DialogResult dialogResult = form.ShowDialog(parent);
             value = textBox.Text;
+            form.Dispose();
+            parent.Dispose();
             return dialogResult;
         }
         /// <summary>
@@ -682,25 +685,29 @@ namespace ObtaVel
             {
                 // Errors are classified by HRESULT. The first code is reported as a wrong card PIN
                 // and clears the cached PIN. The second is reported as a password-protected PDF.
+                // Retry in any of the messages signs again.
                 int hr = Marshal.GetHRForException(ex);
                 Configure oConfig = new Configure(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\" + sVenName + ".ini");
+                DialogResult res = DialogResult.Cancel;
                 if (hr == -2146434965)
                 {
                     oConfig._PIN = "";
                     if (oConfig._Msg == 1)
                     {
                         if (bHeb == true)
-                            MessageBox.Show("לא ניתן לבצע חתימה מכיוון שסיסמת הכרטיס שגויה", "TORDALOR Direct Sign",
+                            res = MessageBox.Show("לא ניתן לבצע חתימה מכיוון שסיסמת הכרטיס שגויה", "TORDALOR Direct Sign",
                                 MessageBoxButtons.RetryCancel,
                                 MessageBoxIcon.Error,
                                 MessageBoxDefaultButton.Button1,
                                 MessageBoxOptions.DefaultDesktopOnly | MessageBoxOptions.RtlReading);
                         else
-                            MessageBox.Show("The card cannot be accessed because the wrong PIN was presented", "TORDALOR Direct Sign",
+                            res = MessageBox.Show("The card cannot be accessed because the wrong PIN was presented", "TORDALOR Direct Sign",
                                 MessageBoxButtons.RetryCancel,
                                 MessageBoxIcon.Error,
                                 MessageBoxDefaultButton.Button1,
                                 MessageBoxOptions.DefaultDesktopOnly);
+                        if (res == DialogResult.Retry)
+                            return SignDoc(pdfFilename, ref sErr);
                     }
                     Global.Write2Log("The card cannot be accessed because the wrong PIN was presented");
                 }
@@ -709,17 +716,19 @@ namespace ObtaVel
                     if (oConfig._Msg == 1)
                     {
                         if (bHeb == true)
-                            MessageBox.Show("לא ניתן לבצע חתימה מכיוון שהקובץ שנבחר הוא מוגן בסיסמא", "TORDALOR Direct Sign",
+                            res = MessageBox.Show("לא ניתן לבצע חתימה מכיוון שהקובץ שנבחר הוא מוגן בסיסמא", "TORDALOR Direct Sign",
                                 MessageBoxButtons.RetryCancel,
                                 MessageBoxIcon.Error,
                                 MessageBoxDefaultButton.Button1,
                                 MessageBoxOptions.DefaultDesktopOnly | MessageBoxOptions.RtlReading);
                         else
-                            MessageBox.Show("The selected file is password protected and cannot be signed", "TORDALOR Direct Sign",
+                            res = MessageBox.Show("The selected file is password protected and cannot be signed", "TORDALOR Direct Sign",
                                 MessageBoxButtons.RetryCancel,
                                 MessageBoxIcon.Error,
                                 MessageBoxDefaultButton.Button1,
                                 MessageBoxOptions.DefaultDesktopOnly);
+                        if (res == DialogResult.Retry)
+                            return SignDoc(pdfFilename, ref sErr);
                     }
                     Global.Write2Log("The selected file is password protected and cannot be signed");
                     return false;
@@ -781,6 +790,10 @@ namespace ObtaVel
             string timeStamp = DateTime.Now.ToString("yyyyMMddHHmmssF");
             string timestampedPs = Path.Combine(Path.GetDirectoryName(psFilename), timeStamp + ".ps");
             string timestampedPdf = Path.Combine(Path.GetDirectoryName(psFilename), timeStamp + ".pdf");
+            // A name already in the failed folder gets the timestamp before its extension.
+            string failedPs = Path.Combine(oConfig._FailedPath, Path.GetFileName(psFilename));
+            if (File.Exists(failedPs))
+                failedPs = Path.Combine(oConfig._FailedPath, Path.GetFileNameWithoutExtension(psFilename) + timeStamp + Path.GetExtension(psFilename));
 
             //first rename original ps file to a .ps file with a timestamp
             try
@@ -788,14 +801,14 @@ namespace ObtaVel
                 File.Move(psFilename, timestampedPs);
 
                 // A return of 0 from the converter means failure. In that case the renamed PS is
-                // put in the failed folder under its original name.
+                // put in the failed folder under its original name, or that name with the timestamp.
                 if (VeryPDF_PSToPDF(@"ps2pdf -$ YOUR_VERYPDF_LICENSE_KEY """ + timestampedPs + @""" """ + timestampedPdf + @""" ") == 0)
                 {
                     if (!Directory.Exists(oConfig._FailedPath))
                     {
                         Directory.CreateDirectory(oConfig._FailedPath);
                     }
-                    File.Move(timestampedPs, Path.Combine(oConfig._FailedPath, Path.GetFileName(psFilename)));
+                    File.Move(timestampedPs, failedPs);
                     return false;
                 }
                 else
@@ -816,7 +829,7 @@ namespace ObtaVel
                 {
                     Directory.CreateDirectory(oConfig._FailedPath);
                 }
-                File.Move(timestampedPs, Path.Combine(oConfig._FailedPath, Path.GetFileName(psFilename)));
+                File.Move(timestampedPs, failedPs);
                 return false;
             }
         }

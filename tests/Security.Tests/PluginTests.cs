@@ -19,7 +19,7 @@ namespace Security.Tests
 
         // Writes the plug-in's settings, makes the spool file and runs the host on it; dialogs are
         // answered: the new-name box with "Asked:<n>", any other (licence warning, messages) closed.
-        static int Print(int nSignType, int nChangeName, string sPs, string sText = "(Job) show")
+        static int Print(int nSignType, int nChangeName, string sPs, string sText = "(Job) show", int nEmail = 0, int nSaveSigned = 1)
         {
             string sImage = Path.Combine(Jobs, "sig.png");
             using (Bitmap b = new Bitmap(40, 20))
@@ -28,7 +28,7 @@ namespace Security.Tests
             }
             File.WriteAllText(Path.Combine(Folder, "TORDALORPrinter.ini"), "[Sign]\nSignType=" + nSignType + "\nIOImagePath=" + sImage
                 + "\n[Common]\nMessage=0\nChangeName=" + nChangeName + "\nBaseFileName=Inv\nStartIncrementNumber=7\nSignedPath=" + Path.Combine(Jobs, "Signed")
-                + "\nFailedPath=" + Path.Combine(Jobs, "Failed") + "\n[Email]\nEmail=0\n");
+                + "\nFailedPath=" + Path.Combine(Jobs, "Failed") + "\nSaveSigned=" + nSaveSigned + "\n[Email]\nEmail=" + nEmail + "\n");
             sPs = Path.Combine(Jobs, sPs);
             File.WriteAllText(sPs, "%!PS\n/Helvetica findfont 20 scalefont setfont 72 700 moveto " + sText + " showpage\n");
             nAnswer = 0;
@@ -84,11 +84,26 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void MailCarriesThePdfWhereItIsWhenItIsNotSaved()
+        {
+            Environment.SetEnvironmentVariable("PATH", Folder + ":" + Environment.GetEnvironmentVariable("PATH"));
+            string sOutbox = Path.Combine(Folder, "outbox");
+            string[] before = Directory.Exists(sOutbox) ? Directory.GetFiles(sOutbox) : new string[0];
+            Print(3, 0, "job.ps", nEmail: 1, nSaveSigned: 0);
+            string sEml = File.ReadAllText(Directory.GetFiles(sOutbox, "*.eml").Except(before).Single());
+            Assert.Contains("filename=\"job.pdf\"", sEml);
+            Assert.Contains(Convert.ToBase64String(File.ReadAllBytes(Path.Combine(Jobs, "job.pdf")), Base64FormattingOptions.InsertLineBreaks), sEml);
+        }
+
+        [Fact]
         public void BrokenPostScriptGoesToTheFailedFolder()
         {
             Print(3, 0, "bad.ps", "(unclosed {");
             Assert.True(File.Exists(Path.Combine(Jobs, "Failed", "bad.ps")));
             Assert.False(Directory.Exists(Path.Combine(Jobs, "Signed")));
+            // A second broken job of the same name goes there too, beside the first.
+            Assert.Equal(0, Print(3, 0, "bad.ps", "(unclosed {"));
+            Assert.Equal(2, Directory.GetFiles(Path.Combine(Jobs, "Failed"), "bad*.ps").Length);
         }
     }
 }

@@ -612,7 +612,8 @@ namespace Common
                     picIOImg.SizeMode = PictureBoxSizeMode.Zoom;
                     Image oldImage = picIOImg.Image;
                     picIOImg.Image = new Bitmap(fDialog.FileName);
-                    oldImage?.Dispose();
+                    if (oldImage != null)
+                        oldImage.Dispose();
                     txtIOImgPath.Text = fDialog.FileName;
                 }
                 fDialog.Dispose();

@@ -336,10 +336,11 @@ namespace Common
 
         static public bool ByteArrayToFile(string FileName, byte[] ByteArray)
         {
+            System.IO.FileStream postSource = null;
             try
             {
                 // Open file for writing
-                System.IO.FileStream postSource = new System.IO.FileStream(FileName, System.IO.FileMode.Create, System.IO.FileAccess.Write);
+                postSource = new System.IO.FileStream(FileName, System.IO.FileMode.Create, System.IO.FileAccess.Write);
 
                 // Writes a block of bytes to this stream using data from
                 // a byte array.
@@ -353,6 +354,8 @@ namespace Common
 
             catch (Exception Exp)
             {
+                if (postSource != null)
+                    postSource.Close();
                 Console.WriteLine("Exception caught in process: {0}", Exp.ToString());
             }
 

@@ -83,7 +83,9 @@ namespace Common
                 string output = p.StandardOutput.ReadToEnd();
                 string sErr = errRead.Result;
                 p.WaitForExit();
-                if (p.ExitCode < 0)
+                int ExitCode = p.ExitCode;
+                p.Close();
+                if (ExitCode < 0)
                 {
                     if (sErr.Length > 0)
                     {

@@ -2440,7 +2440,10 @@ namespace Common
                     System.Threading.Thread.Sleep(1000);
                     bRes = doSign(host + (channel == string.Empty ? "" : ":" + channel), port, DocIn, DocIn);
                 }
-                FreeLibrary(pDll);
+                finally
+                {
+                    FreeLibrary(pDll);
+                }
                 return bRes;
             }
             catch (Exception exp)

@@ -16,11 +16,12 @@ namespace Common
 
         public static bool GenerateXML(string filepath, string sPdfPath, string sBarcode, string sName)
         {
+            XmlTextWriter writer = null;
             try
             {
                 // The file is written as UTF-32, and the readers below rely on the XML declaration
                 // to decode it.
-                XmlTextWriter writer = new XmlTextWriter(filepath, Encoding.UTF32);
+                writer = new XmlTextWriter(filepath, Encoding.UTF32);
                 writer.WriteStartDocument();
 
 
@@ -83,17 +84,20 @@ namespace Common
 
                 // Any failure, including a missing folder or null barcode, is reported only as
                 // false, with no message shown.
+                if (writer != null)
+                    writer.Close();
                 return false;
             }
         }
 
         public static void CreateConfigFile(string filepath)
         {
+            XmlTextWriter writer = null;
             try
             {
                 // The file is created or overwritten with every setting at its default, so earlier
                 // settings are lost.
-                XmlTextWriter writer = new XmlTextWriter(filepath, Encoding.UTF32);
+                writer = new XmlTextWriter(filepath, Encoding.UTF32);
                 writer.WriteStartDocument();
 
                 writer.WriteStartElement("Config");
@@ -134,7 +138,8 @@ namespace Common
             }
             catch
             {
-
+                if (writer != null)
+                    writer.Close();
             }
         }
         public static string GetBarcodeValue(string filepath)

@@ -26,6 +26,7 @@ namespace ConfigSPSPrinter
                 // throws, which ends in the message box below.
                 RegistryKey rk = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(".pdf");
                 string s1 = rk.GetValue("").ToString();
+                rk.Close();
 
                 // When the PDF ProgID has a CurVer subkey, its default value names the ProgID that
                 // is actually in use. The shell verbs must be written under that one, so s1 is
@@ -34,6 +35,7 @@ namespace ConfigSPSPrinter
                 if (rk != null)
                 {
                     s1 = rk.GetValue("").ToString();
+                    rk.Close();
                 }
 
                 // Opening HKLM keys for writing needs administrator rights. Without them this
@@ -52,7 +54,9 @@ namespace ConfigSPSPrinter
                 else
                 {
                     s2 = rk1.GetValue("").ToString();
+                    rk1.Close();
                 }
+                rk.Close();
 
                 // The command text must be read before the old key tree is deleted. Otherwise a
                 // renamed menu entry would lose its existing command and fall back to the default.

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -21,10 +20,7 @@ namespace Security.Tests
 
         public NotaryServerFixture()
         {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int nPort = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
+            int nPort = SmartSignTests.FreePort();
             Url = "http://127.0.0.1:" + nPort;
             server = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(DirectSignTests.Folder, "NotaryServer.exe") + "\" " + nPort)
             {
@@ -147,10 +143,7 @@ namespace Security.Tests
         public void UploadRefusedWithAnHtmlPageAnswersTheManualUploadAddress()
         {
             // A proxy in the way answers 502 with its own HTML page.
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            string sProxy = "http://127.0.0.1:" + ((IPEndPoint)l.LocalEndpoint).Port + "/";
-            l.Stop();
+            string sProxy = "http://127.0.0.1:" + SmartSignTests.FreePort() + "/";
             using (HttpListener proxy = new HttpListener())
             {
                 proxy.Prefixes.Add(sProxy);

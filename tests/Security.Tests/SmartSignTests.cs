@@ -36,7 +36,7 @@ namespace Security.Tests
             return sFile;
         }
 
-        static int FreePort()
+        internal static int FreePort()
         {
             var l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();

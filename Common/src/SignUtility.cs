@@ -38,10 +38,10 @@ namespace Common
         static int SmartSignTimeout;
 
         static int nIOLeft, nIOTop, nIOWidth, nIOHeight;
-        static string sIOImagePath, nIOPage;
+        static string sIOImagePath, sIOPage;
 
         static int nINotaryLeft, nINotaryTop, nINotaryWidth, nINotaryHeight;
-        static string sINotaryImagePath, nINotaryPage;
+        static string sINotaryImagePath, sINotaryPage;
 
         static bool bNotaryImg;
         static double nXOffset, nYOffset;
@@ -57,7 +57,6 @@ namespace Common
         static string sIniPath = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\TORDALORPrinter.ini";
         static bool bNotary;
         static string sNotary;
-        static string sNotaryURL;
         static bool bHeb = false;
 
         static ExternalSignature exSignature = null;
@@ -107,7 +106,7 @@ namespace Common
         delegate string dGetErrorString();
         #endregion
 
-        const string SmartSignServerDLL = "SmartSignClientDLL.dll";
+        const string SmartSignClientDLL = "SmartSignClientDLL.dll";
         const string SmartSignProcCheckConnection = "CheckConnection";
         const string SmartSignProcSign = "Sign";
         const string SmartSignProcGetErrorString = "GetErrorString";
@@ -117,9 +116,9 @@ namespace Common
         public static void DeleteCurCert() {
         }
 
-        public static void WriteToBinaryFile<X509Certificate2>(X509Certificate2 objectToWrite, bool append = false)
+        public static void WriteToBinaryFile<T>(T objectToWrite, bool append = false)
         {
-            var certificate = (object)objectToWrite as System.Security.Cryptography.X509Certificates.X509Certificate;
+            var certificate = objectToWrite as System.Security.Cryptography.X509Certificates.X509Certificate;
             if (certificate == null)
                 return;
             byte[] data = certificate.Export(X509ContentType.Cert);
@@ -129,19 +128,19 @@ namespace Common
             }
         }
 
-        public static X509Certificate2 ReadFromBinaryFile<X509Certificate2>()
+        public static T ReadFromBinaryFile<T>()
         {
             if (!System.IO.File.Exists(sCerPath))
-                return default(X509Certificate2);
+                return default(T);
 
             byte[] data = File.ReadAllBytes(sCerPath);
             try
             {
-                return (X509Certificate2)(object)new System.Security.Cryptography.X509Certificates.X509Certificate2(data);
+                return (T)(object)new X509Certificate2(data);
             }
             catch (System.Security.Cryptography.CryptographicException)
             {
-                return default(X509Certificate2);
+                return default(T);
             }
         }
         public static void GetCardCertificate(string pin, string sn, string sDllPath = @"c:\Windows\System32\asepkcs.dll")
@@ -174,15 +173,15 @@ namespace Common
 
                 if (sLastSerialNumber == sSerialNumber)
                 {
-                    var curSN = ReadFromBinaryFile<X509Certificate2>();
-                    if (curSN == null)
+                    var curCert = ReadFromBinaryFile<X509Certificate2>();
+                    if (curCert == null)
                     {
                         exSignature.PKCS11SignatureCertificate = smartCardCertificates[0];
                         WriteToBinaryFile(smartCardCertificates[0]);
                     }
                     else
                     {
-                        exSignature.PKCS11SignatureCertificate = curSN;
+                        exSignature.PKCS11SignatureCertificate = curCert;
                     }
                 }
                 else
@@ -190,7 +189,7 @@ namespace Common
                     exSignature.PKCS11SignatureCertificate = smartCardCertificates[0];
                     WriteToBinaryFile(smartCardCertificates[0]);
                     sLastSerialNumber = sSerialNumber;
-                };
+                }
 
 
             }
@@ -234,7 +233,7 @@ namespace Common
 
         public static bool CheckConnection(string host, uint port)
         {
-            IntPtr pDll = LoadLibrary(Path.Combine(Application.StartupPath, SmartSignServerDLL));
+            IntPtr pDll = LoadLibrary(Path.Combine(Application.StartupPath, SmartSignClientDLL));
             if (pDll == IntPtr.Zero)
             {
                 return false;
@@ -279,8 +278,7 @@ namespace Common
             sVisible = config._Visible.ToString();
             sImageView = config._ImageView.ToString();
 
-            nSignType = (int)config._SignType;
-            sNotaryURL = config._URL;
+            nSignType = config._SignType;
             if (nSignType == (int)SignType.Direct)
             {
                 bEmptyPin = config._EmptyPIN == 1;
@@ -331,13 +329,13 @@ namespace Common
                     {
                         sSerialNumber = GetSerialNumber(sPIN, sCertName);
                         config._SerialNumber = sSerialNumber;
-                    };
+                    }
                     if (sCertName.Length == 0)
                     {
                         sCertName = GetCertificateName(sPIN, sSerialNumber);
                         config._Certificate = sCertName;
                     }
-                };
+                }
             }
 
             SmartSignHost = config._SSServer;
@@ -349,7 +347,7 @@ namespace Common
             nIOWidth = config._IOWidth;
             nIOHeight = config._IOHeight;
             sIOImagePath = config._IOImagePath;
-            nIOPage = config._IOPage;
+            sIOPage = config._IOPage;
 
 
             nINotaryLeft = config._INotaryLeft;
@@ -357,7 +355,7 @@ namespace Common
             nINotaryWidth = config._INotaryWidth;
             nINotaryHeight = config._INotaryHeight;
             sINotaryImagePath = config._INotaryImagePath;
-            nINotaryPage = config._INotaryPage;
+            sINotaryPage = config._INotaryPage;
             bNotaryImg = config._NotaryImg == 1;
 
             bNotary = config._Notary == 1;
@@ -447,7 +445,7 @@ namespace Common
         {
             if (notaryImg)
             {
-                nIOPage = nINotaryPage;
+                sIOPage = sINotaryPage;
                 sIOImagePath = sINotaryImagePath;
                 nIOHeight = nINotaryHeight;
                 nIOWidth = nINotaryWidth;
@@ -469,35 +467,35 @@ namespace Common
             int nPageCount = dbtPDFLibrary.PageCount();
             if (nPage == "-1")
             {
-                if (nIOPage == "0")
-                    nIOPage = "1";
-                else if (nIOPage == "-1")
-                    nIOPage = nPageCount.ToString();
+                if (sIOPage == "0")
+                    sIOPage = "1";
+                else if (sIOPage == "-1")
+                    sIOPage = nPageCount.ToString();
                 else
                 {
-                    nIOPage = nIOPage.Split(',')[0];
-                    nPageCount = nIOPage.ToInt();
+                    sIOPage = sIOPage.Split(',')[0];
+                    nPageCount = sIOPage.ToInt();
                 }
             }
             else if (nPage == "0")
             {
-                nIOPage = "1";
+                sIOPage = "1";
                 nPageCount = 0;
             }
-            else if (nIOPage == "0")
-                nIOPage = "1";
+            else if (sIOPage == "0")
+                sIOPage = "1";
             else
             {
-                nIOPage = nPage;
+                sIOPage = nPage;
                 nPageCount = nPage.ToInt();
             }
 
-            double nHeight = System.Convert.ToDouble(nIOHeight);
-            double nWidth = System.Convert.ToDouble(nIOWidth);
+            double nHeight = nIOHeight;
+            double nWidth = nIOWidth;
 
             // The scale already applied to the position, size and offsets.
             double nScale = 1;
-            for (int i = nIOPage.ToInt(); i <= nPageCount; i++)
+            for (int i = sIOPage.ToInt(); i <= nPageCount; i++)
             {
                 dbtPDFLibrary.SelectPage(i);
                 dbtPDFLibrary.SetImageMask(0.9, 0.9, 0.9, 1.0, 1.0, 1.0);
@@ -526,21 +524,21 @@ namespace Common
             result = dbtPDFLibrary.SaveToFile(signedDocument);
             return result == 1;
         }
-        public static bool SignImageOnly(string sFilePath, int nOffset = 1, bool bDinamy = false, string nPage = "-1", bool notaryImg = false)
+        public static bool SignImageOnly(string sFilePath, int nOffset = 1, bool bDynamic = false, string nPage = "-1", bool notaryImg = false)
         {
             string x = sLeft;
             string y = sTop;
             LoadSettings();
             if (notaryImg)
             {
-                nIOPage = nINotaryPage;
+                sIOPage = sINotaryPage;
                 sIOImagePath = sINotaryImagePath;
                 nIOHeight = nINotaryHeight;
                 nIOWidth = nINotaryWidth;
                 nIOLeft = nINotaryLeft;
                 nIOTop = nINotaryTop;
             }
-            if (bDinamy)
+            if (bDynamic)
             {
                 sLeft = x;
                 sTop = y;
@@ -560,22 +558,22 @@ namespace Common
 
             int nPageCount = dbtPDFLibrary.PageCount();
             int result = dbtPDFLibrary.AddImageFromFile(sIOImagePath, 0);
-            string[] nPages = (nPage == "-1" ? nIOPage : nPage).Split(',');
+            string[] nPages = (nPage == "-1" ? sIOPage : nPage).Split(',');
             if (nPage == "-1")
             {
-                if (nIOPage == "0")
-                    nIOPage = "1";
-                else if (nIOPage == "-1")
-                    nIOPage = nPageCount.ToString();
+                if (sIOPage == "0")
+                    sIOPage = "1";
+                else if (sIOPage == "-1")
+                    sIOPage = nPageCount.ToString();
             }
             else
-                nIOPage = nPage;
+                sIOPage = nPage;
 
-            double dx = bDinamy ? Convert.ToDouble(sLeft) : Convert.ToDouble(nIOLeft);
-            double dy = bDinamy ? Convert.ToDouble(sTop) : Convert.ToDouble(nIOTop);
+            double dx = bDynamic ? Convert.ToDouble(sLeft) : nIOLeft;
+            double dy = bDynamic ? Convert.ToDouble(sTop) : nIOTop;
 
-            double nHeight = System.Convert.ToDouble(nIOHeight);
-            double nWidth = System.Convert.ToDouble(nIOWidth);
+            double nHeight = nIOHeight;
+            double nWidth = nIOWidth;
             double nScale = 1;
             if (nPages.Length > 1)
             {
@@ -613,7 +611,7 @@ namespace Common
             {
                 for (int i = 1; i <= nPageCount; i++)
                 {
-                    if (nPages[0] != "0" && i != nIOPage.ToInt())
+                    if (nPages[0] != "0" && i != sIOPage.ToInt())
                         continue;
                     dbtPDFLibrary.SelectPage(i);
                     dbtPDFLibrary.SetImageMask(0.9, 0.9, 0.9, 1.0, 1.0, 1.0);
@@ -849,7 +847,6 @@ namespace Common
                         dbtPDFLibrary.LoadFromFile(unsignedDocument, "");
                         dbtPDFLibrary.SelectPage(nPage.ToInt());
                         double height = dbtPDFLibrary.PageHeight();
-                        double width = dbtPDFLibrary.PageWidth();
 
                         double nBase = height / 841;
                         d_left *= nBase;
@@ -868,7 +865,7 @@ namespace Common
                     short size_v = Convert.ToInt16(d_width);
                     short size_h = Convert.ToInt16(d_height);
 
-                    signature.SignatureAdvancedPosition = new System.Drawing.Rectangle(x_top, y_top, Convert.ToInt16(size_v), Convert.ToInt16(size_h));
+                    signature.SignatureAdvancedPosition = new System.Drawing.Rectangle(x_top, y_top, size_v, size_h);
                     signature.VisibleSignature = sVisible == "1";
                     if (sVisible == "1")
                     {
@@ -1239,7 +1236,6 @@ namespace Common
                         dbtPDFLibrary.LoadFromFile(unsignedDocument, "");
                         dbtPDFLibrary.SelectPage(nPage.ToInt());
                         double height = dbtPDFLibrary.PageHeight();
-                        double width = dbtPDFLibrary.PageWidth();
 
                         double nBase = height / 841;
                         d_left *= nBase;
@@ -1258,7 +1254,7 @@ namespace Common
                     short size_v = Convert.ToInt16(d_width);
                     short size_h = Convert.ToInt16(d_height);
 
-                    signature.SignatureAdvancedPosition = new System.Drawing.Rectangle(x_top, y_top, Convert.ToInt16(size_v), Convert.ToInt16(size_h));
+                    signature.SignatureAdvancedPosition = new System.Drawing.Rectangle(x_top, y_top, size_v, size_h);
                     signature.VisibleSignature = sVisible == "1";
                     if (sVisible == "1")
                     {
@@ -1576,12 +1572,11 @@ namespace Common
                     test2 = g.MeasureString("לל", f).Width;
                 }
                 double testDX = 2 * test1 - test2;
-                double testIndent = test1 - 2 * testDX + testDX;
                 double textMaxW = 100 - testDX;
 
                 float w = g.MeasureString(sSrc, f).Width;
 
-                double dXindent = (textMaxW - Convert.ToDouble(w)) / 2;
+                double dXindent = (textMaxW - w) / 2;
                 do
                 {
                     w = g.MeasureString(sSrc, f).Width;
@@ -1688,7 +1683,6 @@ namespace Common
                 dbtPDFLibrary.LoadFromFile(unsignedDocument, "");
                 dbtPDFLibrary.SelectPage(n_page);
                 double height = dbtPDFLibrary.PageHeight();
-                double width = dbtPDFLibrary.PageWidth();
 
                 double nBase = height / 841;
                 d_left *= nBase;
@@ -1706,7 +1700,7 @@ namespace Common
             short size_v = Convert.ToInt16(d_width);
             short size_h = Convert.ToInt16(d_height);
 
-            signature.SignatureAdvancedPosition = new System.Drawing.Rectangle(x_top, y_top, Convert.ToInt16(size_v), Convert.ToInt16(size_h));
+            signature.SignatureAdvancedPosition = new System.Drawing.Rectangle(x_top, y_top, size_v, size_h);
             if (bNotary)
             {
                 signature.VisibleSignature = true;
@@ -2249,7 +2243,6 @@ namespace Common
                     {
                         sPIN = f.Pass;
                         sSignName = f.Cert;
-                        int nDays = f.Days;
                         sSerialNumber = f.SN;
                         bNotary = f.Notary;
                         if (sSerialNumber.Length == 0)
@@ -2293,11 +2286,11 @@ namespace Common
 
                 if (nEmptyPin == 0 && sPIN.Length == 0)
                 {
-                    IO.Log(String.Format("Missing Pin Code"));
+                    IO.Log("Missing Pin Code");
                     return false;
                 }
 
-                IO.Log(String.Format("Begin signing"));
+                IO.Log("Begin signing");
                 if (bNotary)
                     if (config._NotaryImg == 1)
                     {
@@ -2406,7 +2399,7 @@ namespace Common
             try
             {
 
-                IntPtr pDll = LoadLibrary(Path.Combine(Application.StartupPath, SmartSignServerDLL));
+                IntPtr pDll = LoadLibrary(Path.Combine(Application.StartupPath, SmartSignClientDLL));
                 if (pDll == IntPtr.Zero)
                 {
                     return false;

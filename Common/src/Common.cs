@@ -33,7 +33,7 @@ namespace Common
                 try
                 {
                     DateTime timeStamp = DateTime.Now;
-                    msg = timeStamp.ToString().ToString() + " " + msg;
+                    msg = timeStamp.ToString() + " " + msg;
                     string main = System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName;
                     string path = bExt ? Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\" + "External.log" : Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\" + appName + ".log";
 
@@ -136,8 +136,8 @@ namespace Common
 
         static public string GetOSSerial()
         {
-            ManagementObject disk = new ManagementObject("Win32_OperatingSystem=@");
-            return (string)disk["SerialNumber"];
+            ManagementObject os = new ManagementObject("Win32_OperatingSystem=@");
+            return (string)os["SerialNumber"];
         }
 
         static public bool CheckLicense()
@@ -533,7 +533,6 @@ namespace Common
 
                 if (Count > 0)
                 {
-                    string[] value = RetVal.Split(" ".ToCharArray());
                     return RetVal.Substring(0, Count);
                 }
                 else

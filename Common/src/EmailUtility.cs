@@ -29,10 +29,10 @@ namespace Common
             //Get settings
             Configure pref = new Configure(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\" + "TORDALORPrinter.ini");
             // A flag is on only when its stored value is 1; BodyType 0 means a plain-text body.
-            bSignature = (int)pref._Signature == 1 ? true : false;
-            bModal = (int)pref._IsModal == 1 ? true : false;
+            bSignature = pref._Signature == 1;
+            bModal = pref._IsModal == 1;
             sSubject  = pref._Subject;
-            bBodyText = (int)pref._BodyType == 0 ? true : false;
+            bBodyText = pref._BodyType == 0;
             // The body is stored with literal backslash-r-backslash-n pairs, which become real
             // line breaks here, e.g. "Hi\r\nThanks" turns into two lines.
             sBody = pref._Body.Replace("\\r\\n", "\r\n");
@@ -181,9 +181,8 @@ namespace Common
                 p.StartInfo.RedirectStandardError = true;                
                 p.Start();
                 p.BeginErrorReadLine();
-                string output = p.StandardOutput.ReadToEnd();
+                p.StandardOutput.ReadToEnd();
                 p.WaitForExit();
-                int ExitCode = p.ExitCode;
                 p.Close();
                 return true;
             }

@@ -67,7 +67,7 @@ namespace Common
             string[] c = sCert.Split(',');
 
             Name = c[0];
-            Cert = c[1]; ;
+            Cert = c[1];
             SN = c[2];
             if (c.Count() < 4)
                 PIN="";
@@ -365,7 +365,6 @@ namespace Common
                                 List<CKA> certAttributes = new List<CKA>();
                                 certAttributes.Add(CKA.CKA_VALUE);
                                 byte[] certAttrValue = session.GetAttributeValue(certificate, certAttributes)[0].GetValueAsByteArray();
-                                string s = certificate.ToString();
                                 tmp.Add(new X509Certificate2(certAttrValue));
 
                             }
@@ -465,16 +464,16 @@ namespace Common
                         attributes.Add(new ObjectAttribute(CKA.CKA_CERTIFICATE_TYPE, CKC.CKC_X_509));
 
 
-                        List<ObjectHandle> gtg = session.FindAllObjects(attributes);
+                        List<ObjectHandle> certificates = session.FindAllObjects(attributes);
 
                         string keyID = null;
 
-                        foreach (ObjectHandle privateKey in gtg)
+                        foreach (ObjectHandle certificate in certificates)
                         {
                             List<CKA> foundAttributes = new List<CKA>();
                             foundAttributes.Add(CKA.CKA_VALUE);
                             foundAttributes.Add(CKA.CKA_ID);
-                            List<ObjectAttribute> values = session.GetAttributeValue(privateKey, foundAttributes);
+                            List<ObjectAttribute> values = session.GetAttributeValue(certificate, foundAttributes);
                             byte[] certAttrValue = values[0].GetValueAsByteArray();
                             if (PKCS11SignatureCertificate.Thumbprint == new X509Certificate2(certAttrValue).Thumbprint)
                             {
@@ -491,9 +490,9 @@ namespace Common
                         List<CKA> foundAttributes2 = new List<CKA>();
                         foundAttributes2.Add(CKA.CKA_ID);
 
-                        List<ObjectHandle> gtg2 = session.FindAllObjects(attributes2);
+                        List<ObjectHandle> privateKeys = session.FindAllObjects(attributes2);
 
-                        foreach (ObjectHandle privateKey in gtg2)
+                        foreach (ObjectHandle privateKey in privateKeys)
                         {
                             // Same CKA_ID match as ApplySignature; a null keyID matches nothing.
                             if (ConvertUtils.BytesToHexString(session.GetAttributeValue(privateKey, foundAttributes2)[0].GetValueAsByteArray()) == keyID)
@@ -643,7 +642,7 @@ namespace Common
                                 attributes.Add(new ObjectAttribute(CKA.CKA_CERTIFICATE_TYPE, CKC.CKC_X_509));
 
 
-                                List<ObjectHandle> gtg = session.FindAllObjects(attributes);
+                                List<ObjectHandle> certificates = session.FindAllObjects(attributes);
 
                                 string keyID = null;
 
@@ -651,12 +650,12 @@ namespace Common
                                 // PKCS11SignatureCertificate and takes its CKA_ID; the private key
                                 // is then found by the same ID, so certificate and key must share
                                 // CKA_ID on the token.
-                                foreach (ObjectHandle privateKey in gtg)
+                                foreach (ObjectHandle certificate in certificates)
                                 {
                                     List<CKA> foundAttributes = new List<CKA>();
                                     foundAttributes.Add(CKA.CKA_VALUE);
                                     foundAttributes.Add(CKA.CKA_ID);
-                                    var values = session.GetAttributeValue(privateKey, foundAttributes);
+                                    var values = session.GetAttributeValue(certificate, foundAttributes);
                                     byte[] certAttrValue = values[0].GetValueAsByteArray();
                                     // PKCS11SignatureCertificate must be set before calling; if it
                                     // is null the exception is caught below and the next slot is
@@ -677,11 +676,11 @@ namespace Common
                                 List<CKA> foundAttributes2 = new List<CKA>();
                                 foundAttributes2.Add(CKA.CKA_ID);
 
-                                List<ObjectHandle> gtg2 = session.FindAllObjects(attributes2);
+                                List<ObjectHandle> privateKeys = session.FindAllObjects(attributes2);
 
                                 // If keyID is still null no key ID matches and the loop falls
                                 // through to break, ending with "Private key was not found."
-                                foreach (ObjectHandle privateKey in gtg2)
+                                foreach (ObjectHandle privateKey in privateKeys)
                                 {
                                     // IDs are compared as hex strings, so two keys with the same
                                     // CKA_ID resolve to the first one returned by FindAllObjects.

@@ -152,7 +152,7 @@ namespace Common
             try
             {
                 doc.Load(fs);
-                string strName = "";
+                string strValue = "";
                 XmlNodeList Nodelist = doc.GetElementsByTagName("Barcode");
                 // Every Barcode is visited and each overwrites the last, so with several barcodes
                 // the value of the last one is returned; with none the result is an empty string.
@@ -160,10 +160,10 @@ namespace Common
                 {
                     // A Barcode without a value attribute throws here, and the error is shown and
                     // an empty string returned.
-                    strName = Nodelist[i].Attributes["value"].Value.ToString();
+                    strValue = Nodelist[i].Attributes["value"].Value;
                 }
                 fs.Close();
-                return strName;
+                return strValue;
 
 
             }
@@ -189,7 +189,7 @@ namespace Common
                 // returned.
                 for (int i = 0; i < Nodelist.Count; i++)
                 {
-                    strName = Nodelist[i].Attributes["name"].Value.ToString();
+                    strName = Nodelist[i].Attributes["name"].Value;
                 }
                 fs.Close();
                 return strName;
@@ -421,12 +421,12 @@ namespace Common
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
                 doc.Load(filepath);
-                XmlNodeList userNodes = doc.GetElementsByTagName("Folder");
+                XmlNodeList folderNodes = doc.GetElementsByTagName("Folder");
                 // Walked backwards for the same reason as in ClearUsers: removing a node shrinks
                 // the live list.
-                for (int i = userNodes.Count - 1; i >= 0; i--)
+                for (int i = folderNodes.Count - 1; i >= 0; i--)
                 {
-                    XmlNode n = userNodes.Item(i);
+                    XmlNode n = folderNodes.Item(i);
                     if (n != null)
                     {
                         XmlNode parent = n.ParentNode;

@@ -108,7 +108,7 @@ namespace Common
             return lstView;  
         }
         
-        private void tabControl1_DrawItem(object sender, DrawItemEventArgs e)
+        private void tabCards_DrawItem(object sender, DrawItemEventArgs e)
         {
             // This event handler sets the background color of each tab.
             // It also sets the foreground color of the tab depending on

@@ -18,7 +18,7 @@ namespace Common
         bool bHeb;
         System.ComponentModel.IContainer components;
 
-        bool NewNotary;
+        bool bNewNotary;
 
 
         private Button btnRefresh;
@@ -81,14 +81,14 @@ namespace Common
         /// Creates a new instance of PKICard.
         /// </summary>
         /// <param name="newNotary">enable 5.4 notary functionality</param>
-        /// <param name="Lang">Language code for Hebrew /English language</param>
+        /// <param name="nLang">Language code for Hebrew /English language</param>
         /// <param name="bnew">Is it new Card or editing a Card</param>
         /// <param name="bCert">use certificate serial number</param>
-        public frmNewCard(bool newNotary, int Lang, bool bnew = true, bool bCert = false)
+        public frmNewCard(bool newNotary, int nLang, bool bnew = true, bool bCert = false)
         {
             bNew = bnew;
-            bHeb = Lang == 1;
-            NewNotary = newNotary;
+            bHeb = nLang == (int)Language.Hebrew;
+            bNewNotary = newNotary;
             bSNCert = bCert;
             switch_language();
             InitializeComponent();
@@ -101,17 +101,17 @@ namespace Common
         /// <param name="cert">Certificate</param>
         /// <param name="pin">PIN</param>
         /// <param name="sn">Serial Number</param>
-        /// <param name="Lang">Language code for Hebrew /English language</param>
+        /// <param name="nLang">Language code for Hebrew /English language</param>
         /// <param name="notary">Is certificate have Notary extensions</param>
         /// <param name="notaryImg">Is certificate have Notary sign Image extensions</param>
         /// <param name="bCert">use certificate serial number</param>
-        public frmNewCard(bool newNotary, int Lang, string cardName, string cert, string pin, string sn, bool notary = false, bool notaryImg = false, bool bCert = false)
+        public frmNewCard(bool newNotary, int nLang, string cardName, string cert, string pin, string sn, bool notary = false, bool notaryImg = false, bool bCert = false)
         {
             bNew = false;
             Notary = notary;
             NotaryImg = notaryImg;
-            NewNotary = newNotary;
-            bHeb = Lang == 1;
+            bNewNotary = newNotary;
+            bHeb = nLang == (int)Language.Hebrew;
             switch_language();
             InitializeComponent();
             CardName = cardName;
@@ -238,11 +238,11 @@ namespace Common
             // bManual is false only while Fill writes the controls from code.
             bManual = false;
 
-            if (NewNotary)
+            if (bNewNotary)
             {
-                // With NewNotary set, the notary box is offered only when the check with the
+                // With bNewNotary set, the notary box is offered only when the check with the
                 // entered PIN and serial number passes. Otherwise it is forced off.
-                if (Common.SignUtility.CheckNotary(txtPin.Text, txtSN.Text)) //to refresh 
+                if (SignUtility.CheckNotary(txtPin.Text, txtSN.Text)) //to refresh 
                 {
                     chkNotary.Enabled = true;
                     chkNotary.Checked = Notary;
@@ -255,7 +255,7 @@ namespace Common
             }
             else
             {
-                // Without NewNotary, the stored flag is shown but cannot be changed.
+                // Without bNewNotary, the stored flag is shown but cannot be changed.
                 chkNotary.Checked = Notary;
                 chkNotary.Enabled = false;
             }
@@ -367,9 +367,7 @@ namespace Common
             // stay as typed.
             frmAddCard myForm = new frmAddCard();
 
-            DialogResult myResult;
-            myResult = myForm.ShowDialog(this);
-            if (myResult == DialogResult.OK)
+            if (myForm.ShowDialog(this) == DialogResult.OK)
             {
                 txtCertificate.Text = myForm.Certificate;
                 // bSNCert picks the certificate serial number over the card serial number.
@@ -424,13 +422,13 @@ namespace Common
             Notary = chkNotary.Checked;
             NotaryImg = chkImage.Checked;
             // Setting DialogResult to OK is what tells the caller to read the properties.
-            DialogResult = System.Windows.Forms.DialogResult.OK;
+            DialogResult = DialogResult.OK;
             Close();
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            DialogResult = DialogResult.Cancel;
             Close();
         }
 
@@ -510,7 +508,7 @@ namespace Common
                     Days = -1;
             }
 
-            if (NewNotary)
+            if (bNewNotary)
             {
                 // The wait cursor is shown for the length of the notary check.
                 Cursor.Current = Cursors.WaitCursor;

@@ -59,7 +59,7 @@ namespace Common
 
                 // A decrypted value with fewer than five fields is treated as no card, so the
                 // dialog opens as new and editable.
-                if (sProps.Count() < 5)
+                if (sProps.Length < 5)
                 {
                     bNew = true;
                     txtNotary.Text = "https://data.gov.il/api/3/action/datastore_search";
@@ -113,10 +113,10 @@ namespace Common
 
 
             // Any state other than rdb1 checked is saved as language set "2".
-            string chrLang = rdb1.Checked ? "1" : "2";
+            string sLang = rdb1.Checked ? "1" : "2";
             // Field order must match the indices LoadSettings reads: address, language set,
             // Hebrew, foreign, Arabic.
-            string sProps = txtNotary.Text + "|" + chrLang + "|" + txtHebrew.Text + "|" + txtInter.Text + "|" + txtArab.Text;
+            string sProps = txtNotary.Text + "|" + sLang + "|" + txtHebrew.Text + "|" + txtInter.Text + "|" + txtArab.Text;
             config._NotaryProps = CryptUtility.Encrypt(sProps, "<crypt-key>");
             return true;
         }

@@ -32,7 +32,7 @@ namespace Common
             InitializeComponent();
             // Language code 1 selects Hebrew. Any other value keeps the designer's English layout
             // and texts.
-            bHeb = config._Language == 1;
+            bHeb = config._Language == (int)Language.Hebrew;
             if (bHeb)
             {
                 // The order here is direction, then mirrored positions, then translated texts.
@@ -386,19 +386,19 @@ namespace Common
         /// </summary>
         private void ApplyRTL(bool yes, Control startControl)
         {
-            if ((startControl as Panel) != null || (startControl as GroupBox) != null)
+            if (startControl is Panel || startControl is GroupBox)
             {
                 // The children are copied into an array before their locations are changed.
-                Control[] controlArray = startControl.Controls.Cast<Control>().ToArray<Control>();
-                for (int i = 0; i < controlArray.Count<Control>(); i++)
+                Control[] controlArray = startControl.Controls.Cast<Control>().ToArray();
+                for (int i = 0; i < controlArray.Length; i++)
                 {
                     Control control = controlArray[i];
                     control.Location = CalculateRTL(control.Location, startControl.Size, control.Size);
                 }
             }
-            foreach (Control control1 in startControl.Controls)
+            foreach (Control child in startControl.Controls)
             {
-                ApplyRTL(yes, control1);
+                ApplyRTL(yes, child);
             }
         }
 

@@ -36,9 +36,9 @@ namespace Common
         /// </summary>
         private void SetRTL(bool setRTL)
         {
-            foreach (Control global in this.Controls)
+            foreach (Control c in this.Controls)
             {
-                global.RightToLeft = RightToLeft.Yes;
+                c.RightToLeft = RightToLeft.Yes;
             }
         }
 

@@ -22,7 +22,7 @@ namespace ObtaVel
         public ProcessResult Process(string key, string psFilename)
         {
             Configure oConfig = new Configure(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\" + sVenName + ".ini");
-            bHeb = oConfig._Language == 1 ? true : false;
+            bHeb = oConfig._Language == (int)Language.Hebrew;
 
             string pdfFilename = Path.GetDirectoryName(psFilename) + "\\" + Path.GetFileNameWithoutExtension(psFilename) + ".pdf";
 
@@ -76,7 +76,7 @@ namespace ObtaVel
                 // and false sends it to the failed folder. When _ExternalSoft is 1, the external
                 // program runs before signing and is given the unsigned PDF.
                 bConverted = SignDoc(pdfFilename, ref sErr);
-                if (bConverted == true && oConfig._SignType == 2 && sErr.Length > 0)
+                if (bConverted == true && oConfig._SignType == (int)SignType.Direct && sErr.Length > 0)
                 {
                     // For sign type 2, sErr holds the service reply split on '|'. The first part
                     // is the status text, and the optional second part is a result address.
@@ -139,7 +139,7 @@ namespace ObtaVel
                         // filing below is skipped.
                         return new ProcessResult();
                     }//End else move to Signed folder
-                }//End if bConverted == true && oConfig._SignType == 2
+                }//End if bConverted == true && oConfig._SignType == (int)SignType.Direct
                 else
                 {
                     if (bConverted == true)
@@ -161,8 +161,8 @@ namespace ObtaVel
                 }
             }
 
-            var bSaveFailed = oConfig._SaveFailed == 1 ? true : false;
-            var bSaveSigned = oConfig._SaveSigned == 1 ? true : false;
+            var bSaveFailed = oConfig._SaveFailed == 1;
+            var bSaveSigned = oConfig._SaveSigned == 1;
             //print
             if (bConverted == true && oConfig._Print == 1)
             {
@@ -497,11 +497,11 @@ namespace ObtaVel
                 var dir = Path.GetDirectoryName(sFileName);
                 var shortFileName = Path.GetFileNameWithoutExtension(sFileName);
                 var tmpInd = shortFileName.LastIndexOf('_');
-                var str1 = shortFileName.Substring(0, tmpInd);
+                var sNewName = shortFileName.Substring(0, tmpInd);
                 var inc = Convert.ToInt32(shortFileName.Substring(tmpInd + 1));
                 inc++;
-                str1 = str1 + "_" + inc.ToString() + ".pdf";
-                return Path.Combine(dir, str1);
+                sNewName = sNewName + "_" + inc.ToString() + ".pdf";
+                return Path.Combine(dir, sNewName);
             }
             catch (Exception ex)
             {
@@ -520,10 +520,10 @@ namespace ObtaVel
             string value = sOldName;
             if (InputBox("New File Name", "Choose new file name", ref value) == DialogResult.OK)
             {
-                var list = new string[] { "*", ";", "|", "@", "?", ":", "!", "/", "<", ">", "'", "-", "\"", "\t" };
+                var sInvalid = new string[] { "*", ";", "|", "@", "?", ":", "!", "/", "<", ">", "'", "-", "\"", "\t" };
 
-                string[] a = value.Split(list, System.StringSplitOptions.RemoveEmptyEntries);
-                value = string.Join("", a);
+                string[] words = value.Split(sInvalid, System.StringSplitOptions.RemoveEmptyEntries);
+                value = string.Join("", words);
                 if (System.IO.Path.GetExtension(value).ToUpper() != ".pdf".ToUpper())
                 {
                     value = value + ".pdf";
@@ -655,20 +655,20 @@ namespace ObtaVel
                 // interactive DocForm, where only a DialogResult.Yes result counts as signed, or
                 // stamps an image only. Any other type leaves ret as true, so the document counts
                 // as signed without a change.
-                if (oConfig._SignType == 2)
+                if (oConfig._SignType == (int)SignType.Direct)
                 {
                     ret = SignUtility.Sign(pdfFilename, ref sErr, 1);
                 }
-                else if (oConfig._SignType == 1)
+                else if (oConfig._SignType == (int)SignType.SmartSign)
                 {
                     ret = SignUtility.Sign(pdfFilename, ref sErr, 1);
                 }
-                else if (oConfig._SignType == 3)
+                else if (oConfig._SignType == (int)SignType.ImageOnly)
                 {
                     if (oConfig._DynamicSign == 1)
                     {
                         DocForm f = new DocForm(pdfFilename, "", "", oConfig._IOPage, false, false);
-                        ret = f.ShowDialog() == DialogResult.Yes ? true : false;
+                        ret = f.ShowDialog() == DialogResult.Yes;
                     }
                     else
                     {

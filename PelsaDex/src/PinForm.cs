@@ -21,7 +21,7 @@ namespace PelsaDex
         private bool bHeb = true;
         private int m_nDays;
         private Configure config;
-        private List<SignCertificate> connectList = new List<SignCertificate>();
+        private List<SignCertificate> certList = new List<SignCertificate>();
         /// <summary>
         /// Dialog that collects a certificate name and a card PIN; callers read Cert, Pass, Save
         /// and Days after it closes. The certificate passed here selects no list item, and OK
@@ -102,7 +102,7 @@ namespace PelsaDex
         {
             get
             {
-                SignCertificate c = connectList.Find(x => x.Name == m_sCert);
+                SignCertificate c = certList.Find(x => x.Name == m_sCert);
                 return c == null ? "" : c.SN;
             }
         }
@@ -110,7 +110,7 @@ namespace PelsaDex
         {
             get
             {
-                SignCertificate c = connectList.Find(x => x.Name == m_sCert);
+                SignCertificate c = certList.Find(x => x.Name == m_sCert);
                 return c != null && c.Notary == "1";
             }
         }
@@ -120,23 +120,23 @@ namespace PelsaDex
             cmbCertificate.Items.Clear();
             string sConfig = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\" + sVenName + ".ini";
             config = new Configure(sConfig);
-            bHeb = (config._Language == 1);
+            bHeb = (config._Language == (int)Language.Hebrew);
             switch_language();
             SetRTL(bHeb);
             string sList = config._CertList;
             string sDefault = config._Certificate;
             string sSN = config._SerialNumber;
-            connectList = new List<SignCertificate>();
+            certList = new List<SignCertificate>();
             // _CertList is '|'-separated. Empty pieces, such as one after a trailing '|', are
             // skipped, and a certificate whose Name is already listed is not added again.
             foreach (string item in sList.Split('|'))
             {
                 if (item.Length == 0) continue;
-                SignCertificate sCert = new SignCertificate(item);
-                if (!cmbCertificate.Items.Contains(sCert.Name))
+                SignCertificate cert = new SignCertificate(item);
+                if (!cmbCertificate.Items.Contains(cert.Name))
                 {
-                    connectList.Add(sCert);
-                    cmbCertificate.Items.Add(sCert.Name);
+                    certList.Add(cert);
+                    cmbCertificate.Items.Add(cert.Name);
                 }
             }
             // Setting chkSave.Checked to false when it is already false raises no CheckedChanged,

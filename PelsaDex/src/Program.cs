@@ -70,7 +70,7 @@ namespace PelsaDex
                 bool bSucceeded = true;
                 bool bSaveFailed = (cfg._SaveFailed == 1);
                 bool bSaveSigned = (cfg._SaveSigned == 1);
-                bHeb = (cfg._Language == 1);
+                bHeb = (cfg._Language == (int)Language.Hebrew);
                 // No file is touched without a valid license.
                 if (!Global.CheckLicense()) return;
 
@@ -447,15 +447,15 @@ namespace PelsaDex
             {
                 bool bRet = true;
                 Configure cfg = new Configure(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\" + sVenName + ".ini");
-                if (cfg._SignType == 2)
+                if (cfg._SignType == (int)SignType.Direct)
                 {
                     bRet = SignUtility.Sign(pdfFilename, ref sErr, nOffset);
                 }
-                else if (cfg._SignType == 1)
+                else if (cfg._SignType == (int)SignType.SmartSign)
                 {
                     bRet = SignUtility.Sign(pdfFilename, ref sErr, nOffset);
                 }
-                else if (cfg._SignType == 3)
+                else if (cfg._SignType == (int)SignType.ImageOnly)
                 {
                     if (cfg._DynamicSign == 1)
                     {

@@ -10,7 +10,7 @@ namespace PrinterPlusPlusSetupCustomAction
     /// </summary>
     public static class AutorunHelper
     {
-        public static void AddToStartup()
+        public static void AddPdfMenuEntries()
         {
             string sSigner = "\"" + Application.StartupPath + "\\PelsaDex.exe\" ";
             using (RegistryKey rk = Registry.CurrentUser.CreateSubKey("Software\\Classes\\SystemFileAssociations\\.pdf\\shell"))

@@ -146,11 +146,11 @@ namespace ConfigSPSPrinter
 
         private void btnEdit_Click(object sender, EventArgs e)
         {
-            bool bExcessCerts = (Notary == 0);
+            bool bNewNotary = (Notary == 0);
             if (cmbCertName.Text.Length == 0)
                 return;
              SignCertificate c = CertList.Find(x => x.Name == cmbCertName.Text);
-             frmNewCard newCard = new frmNewCard(bExcessCerts, config._Language, cmbCertName.Text, txtCertificate.Text, c.PIN, txtSN.Text, (c.Notary == "1"), (config._NotaryImg == 1) , false);
+             frmNewCard newCard = new frmNewCard(bNewNotary, config._Language, cmbCertName.Text, txtCertificate.Text, c.PIN, txtSN.Text, (c.Notary == "1"), (config._NotaryImg == 1) , false);
              newCard.ShowDialog(this);
              if (newCard.DialogResult == DialogResult.OK)
              {

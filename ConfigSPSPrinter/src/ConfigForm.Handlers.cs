@@ -25,42 +25,42 @@ namespace ConfigSPSPrinter
                 // The .pdf association must exist. If it does not, rk is null and the next line
                 // throws, which ends in the message box below.
                 RegistryKey rk = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(".pdf");
-                string s1 = rk.GetValue("").ToString();
+                string sProgId = rk.GetValue("").ToString();
                 rk.Close();
 
                 // When the PDF ProgID has a CurVer subkey, its default value names the ProgID that
-                // is actually in use. The shell verbs must be written under that one, so s1 is
+                // is actually in use. The shell verbs must be written under that one, so sProgId is
                 // replaced before Shell is opened.
-                rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Classes\\" + s1 + "\\CurVer", true);
+                rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Classes\\" + sProgId + "\\CurVer", true);
                 if (rk != null)
                 {
-                    s1 = rk.GetValue("").ToString();
+                    sProgId = rk.GetValue("").ToString();
                     rk.Close();
                 }
 
                 // Opening HKLM keys for writing needs administrator rights. Without them this
                 // throws and the catch shows the message instead of changing the menu.
-                rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Classes\\" + s1 + "\\Shell", true);
+                rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Classes\\" + sProgId + "\\Shell", true);
 
                 // An existing command under oldKey is kept as is. Only when there is none is a new
                 // command built: the vendor action exe in the startup folder, the action word, and
                 // the quoted file path "%1".
-                RegistryKey rk1 = rk.OpenSubKey(oldKey + "\\command", true);
-                string s2 = "";
-                if (rk1 == null)
+                RegistryKey rkCommand = rk.OpenSubKey(oldKey + "\\command", true);
+                string sCommand;
+                if (rkCommand == null)
                 {
-                    s2 = Application.StartupPath + "\\" + sVenName + "PrinterAction.exe " + action + " \"%1\"";
+                    sCommand = Application.StartupPath + "\\" + sVenName + "PrinterAction.exe " + action + " \"%1\"";
                 }
                 else
                 {
-                    s2 = rk1.GetValue("").ToString();
-                    rk1.Close();
+                    sCommand = rkCommand.GetValue("").ToString();
+                    rkCommand.Close();
                 }
                 rk.Close();
 
                 // The command text must be read before the old key tree is deleted. Otherwise a
                 // renamed menu entry would lose its existing command and fall back to the default.
-                using (rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Classes\\" + s1 + "\\Shell", true))
+                using (rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Classes\\" + sProgId + "\\Shell", true))
                 {
                     if (rk.OpenSubKey(oldKey) != null)
                     {
@@ -69,9 +69,9 @@ namespace ConfigSPSPrinter
                 }
                 // The new entry is created after the delete, so newKey may equal oldKey. The entry
                 // is then removed and rebuilt with the same command.
-                using (rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Classes\\" + s1 + "\\Shell", true))
+                using (rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Classes\\" + sProgId + "\\Shell", true))
                 {
-                    rk.CreateSubKey(newKey, RegistryKeyPermissionCheck.ReadWriteSubTree).CreateSubKey("command", RegistryKeyPermissionCheck.ReadWriteSubTree).SetValue("", s2.ToString(), RegistryValueKind.String);
+                    rk.CreateSubKey(newKey, RegistryKeyPermissionCheck.ReadWriteSubTree).CreateSubKey("command", RegistryKeyPermissionCheck.ReadWriteSubTree).SetValue("", sCommand, RegistryValueKind.String);
                 }
             }
             catch (Exception ex)
@@ -118,8 +118,8 @@ namespace ConfigSPSPrinter
         
         private void mnuAbout_Click(object sender, EventArgs e)
         {
-            frmAbout frmAbout = new frmAbout();
-            frmAbout.ShowDialog();
+            frmAbout frm = new frmAbout();
+            frm.ShowDialog();
         }
 
         /// <summary>
@@ -573,7 +573,7 @@ namespace ConfigSPSPrinter
 
         private void btnReg_Click(object sender, EventArgs e)
         {
-            AutorunHelper.AddToStartup();
+            AutorunHelper.AddPdfMenuEntries();
         }
 
         #region image only
@@ -876,12 +876,12 @@ namespace ConfigSPSPrinter
 
         private void btnNewCard_Click(object sender, EventArgs e)
         {
-            // Page selection in the new card dialog is offered only while no notary card has been
+            // The new card dialog checks the card for notary use only while no notary card has been
             // added (Notary is 0).
-            bool isPageEnabled = Notary == 0;
+            bool bNewNotary = Notary == 0;
             
-            bool isSNCert = chkSNCert.Checked;
-            var frmCard = new frmNewCard(isPageEnabled, config._Language,true, isSNCert);
+            bool bSNCert = chkSNCert.Checked;
+            var frmCard = new frmNewCard(bNewNotary, config._Language,true, bSNCert);
             frmCard.ShowDialog(this);
             string pin = "";
             if (frmCard.DialogResult == DialogResult.OK)
@@ -911,7 +911,7 @@ namespace ConfigSPSPrinter
                     MessageBox.Show("The card with the same name already exists");
                 
                 // Once a notary card has been added, Notary stays 1. Later cards then open the
-                // dialog with page selection disabled.
+                // dialog without the notary check.
                 if (frmCard.Notary)
                 {
                     Notary = 1;

@@ -21,7 +21,7 @@ namespace ConfigSPSPrinter
                 {
                     Notary = config._Notary;
                     chkByDemand.Checked = config._ByDemand == 1;
-                    chkSNCert.Checked = config._SNCert == 1;
+                    chkSNCert.Checked = config._SNCert == (int)UseCert.SN;
                     CertList = new System.Collections.Generic.List<SignCertificate>();
                     cmbCertName.Items.Clear();
 
@@ -180,7 +180,7 @@ namespace ConfigSPSPrinter
                     {
                         rdoIOPage.Checked = true;
                         txtIOPage.Enabled = true;
-                        txtIOPage.Text = config._IOPage.ToString();
+                        txtIOPage.Text = config._IOPage;
                     }
                     txtIOImgPath.Text = config._IOImagePath;
                     if (System.IO.File.Exists(config._IOImagePath))
@@ -231,21 +231,21 @@ namespace ConfigSPSPrinter
                     tabImageOnly.Enabled = false;
                     tabSecureLogic.Enabled = false;
                 }
-                else if (config._SignType == 1) // smart sign
+                else if (config._SignType == (int)SignType.SmartSign) // smart sign
                 {
                     tabDirectSign.Enabled = false;
                     tabSmartSign.Enabled = true;
                     tabImageOnly.Enabled = false;
                     tabSecureLogic.Enabled = false;
                 }
-                else if (config._SignType == 2) // direct sign
+                else if (config._SignType == (int)SignType.Direct) // direct sign
                 {
                     tabDirectSign.Enabled = true;
                     tabSmartSign.Enabled = false;
                     tabImageOnly.Enabled = false;
                     tabSecureLogic.Enabled = false;
                 }
-                else if (config._SignType == 3) // image only
+                else if (config._SignType == (int)SignType.ImageOnly) // image only
                 {
                     tabImageOnly.Enabled = true;
                     tabDirectSign.Enabled = false;

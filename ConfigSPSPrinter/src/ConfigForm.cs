@@ -241,7 +241,7 @@ namespace ConfigSPSPrinter
 
             // Language 1 means Hebrew. Any other stored value, including 0 or an unknown number,
             // keeps the left-to-right layout.
-            bHeb = (config._Language == 1);
+            bHeb = (config._Language == (int)Language.Hebrew);
 
             if (bHeb)
             {
@@ -388,8 +388,8 @@ namespace ConfigSPSPrinter
             chkMoreDynamicSign.Enabled = chkDynamicSign.Checked;
             chkRelative.Checked = (config._Relative == 1);
             chkReplace.Checked = (config._Replace == 1);
-            txtReplace.Text = config._ReplaceFrom.ToString();
-            txtWith.Text = config._ReplaceTo.ToString();
+            txtReplace.Text = config._ReplaceFrom;
+            txtWith.Text = config._ReplaceTo;
             // Called after chkReplace is set so the replace and with fields follow the loaded
             // state.
             RefreshReplace();
@@ -549,7 +549,7 @@ namespace ConfigSPSPrinter
                 {
                     // Leaving advanced mode forces sign type 2, which is one of the two types that
                     // allow dynamic signing.
-                    config._SignType = 2;
+                    config._SignType = (int)SignType.Direct;
                     config._Advanced = 0;
                 }
                 config._Print = chkPrint.Checked ? 1 : 0;
